@@ -66,7 +66,7 @@ namespace Telvizo.DalteTro.LogViewer {
 
 	}
 
-	public class CLicense {
+	public partial class CLicense {
 		public static long VERSION_MAJOR = 1;
 
 		public static int RandomCode = 31;
