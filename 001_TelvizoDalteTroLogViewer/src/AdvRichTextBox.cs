@@ -747,7 +747,7 @@ namespace Telvizo.DalteTro.LogViewer
 				}
 
 				//get the length of the text before we add the new line (used for color highlighting)
-				int highlightbegin = this.Text.Length+1;
+				int highlightbegin = this.Text.Length;
 
 				//if this is the first line, don't add newline charater, or we'll get a blank line
 				if(this.Lines.Length == 0) 
@@ -901,7 +901,7 @@ namespace Telvizo.DalteTro.LogViewer
 			}
 			int temp = this.SelectionStart;
 			int start = this.SelectionStart;
-			int end = this.Text.Length-1;
+			int end = this.Text.Length;
 			if(!down) 
 			{
 				start = 0;

@@ -105,6 +105,7 @@ namespace Telvizo.DalteTro.LogViewer
             if (cancelSearchBox != null)
             {
                 cancelSearchBox.Clock.Enabled = false;
+                cancelSearchBox.Close();
                 cancelSearchBox.Dispose();
             }
         }

@@ -77,9 +77,9 @@ namespace Telvizo.DalteTro.LogViewer
                 string path = "";
                 string filter = "";
 
-                // Only a backslash counts as separator. A name without one returns before
-                // InitTail, so no line is ever delivered.
-                int seperator = fullfilename.LastIndexOf("\\");
+                // A name without the platform's separator returns before InitTail, so no line is
+                // ever delivered.
+                int seperator = fullfilename.LastIndexOf(Path.DirectorySeparatorChar);
                 if (seperator != -1)
                 {
                     path = fullfilename.Substring(0, seperator);
@@ -169,8 +169,8 @@ namespace Telvizo.DalteTro.LogViewer
         /// <param name="e">Event Arguments</param>
         public void OnChanged(object source, FileSystemEventArgs e)
         {
-            // Passing true drops the first line read after each size change.
-            ReadFile(true);
+            // The reader continues where the last read stopped, so every new line is delivered.
+            ReadFile();
         }
 
     }

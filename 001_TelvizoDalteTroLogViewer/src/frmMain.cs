@@ -298,7 +298,8 @@ namespace Telvizo.DalteTro.LogViewer
             // tsFind
             // 
             this.txtFind.Name = "txtFind";
-            this.txtFind.Size = new System.Drawing.Size(200, 25);
+            // Mono sizes a tool strip text box by its text; the minimum keeps it usable when empty.
+            this.txtFind.TextBox.MinimumSize = new System.Drawing.Size(200, 0);
             this.txtFind.TextChanged += new EventHandler(this.txtFind_TextChanged);
             this.txtFind.KeyDown += new KeyEventHandler(this.txtFind_KeyDown);
             this.cmdMatchCase.CheckOnClick = true;
