@@ -511,7 +511,8 @@ namespace Telvizo.DalteTro.LogViewer
 		/// <param name="e"></param>
 		protected override void OnKeyDown(KeyEventArgs e) 
 		{
-			switch(e.KeyValue) 
+			//the key code alone: Mono's KeyValue carries the modifier bits too
+			switch((int)e.KeyCode) 
 			{
 				//up, need to get up when we reach the top most line
 				case VK_UP:
@@ -687,6 +688,8 @@ namespace Telvizo.DalteTro.LogViewer
 				}
 				while(i < endPos && (t=Find(rule.SearchString, i, endPos, richTxtFind))>-1) 
 				{
+					//Mono's Find does not select the match as Windows' does
+					this.Select(t, rule.SearchString.Length);
 					this.ReadOnly = false;
 					this.SelectionColor = rule.ForegroundColor;
 					this.SelectionBackColor = rule.BackgroundColor;
@@ -737,6 +740,8 @@ namespace Telvizo.DalteTro.LogViewer
 				if(this.Lines.Length + 1 > max_line_count) 
 				{
 					//set selection to the first line and replace it with empty string
+					//Mono keeps a stale selection after a removal until its length is reset
+					this.SelectionLength = 0;
 					this.SelectionStart = 0;
 					this.SelectionLength = this.Text.IndexOf("\n", 0) + 1;
 					this.ReadOnly = false;
@@ -920,8 +925,11 @@ namespace Telvizo.DalteTro.LogViewer
 			}
 			
 			bool found = false;
-			if(Find(find, start, end, rtbFind) > -1) 
+			int pos = Find(find, start, end, rtbFind);
+			if(pos > -1) 
 			{
+				//Mono's Find does not select the match as Windows' does
+				this.Select(pos, find.Length);
 				if(down) 
 				{
 					found = true;

@@ -70,9 +70,10 @@ namespace Telvizo.DalteTro.LogViewer
         /// </summary>
         public void OpenFile(string path)
         {
+            // Shown first: Mono's text box selects and removes text only once its window exists.
             frmFileBrowser browser = new frmFileBrowser(this);
-            browser.Init(path);
             browser.Show();
+            browser.Init(path);
             Properties.Settings.Default.RecentFiles = AddRecent(Properties.Settings.Default.RecentFiles, path, Properties.Settings.Default.RecentFileCount);
             FillRecentMenus();
         }
@@ -83,8 +84,8 @@ namespace Telvizo.DalteTro.LogViewer
         public void TailFile(string path)
         {
             frmTail tail = new frmTail(this);
-            tail.TailFile(path);
             tail.Show();
+            tail.TailFile(path);
             Properties.Settings.Default.RecentTailedFiles = AddRecent(Properties.Settings.Default.RecentTailedFiles, path, Properties.Settings.Default.RecentTailCount);
             FillRecentMenus();
         }

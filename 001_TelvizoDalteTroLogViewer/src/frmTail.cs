@@ -121,6 +121,8 @@ namespace Telvizo.DalteTro.LogViewer
                 // keeps the start before the end.
                 while( lastFind < endPos && (pos = this.richTextBoxTail.Find(r.SearchString, lastFind, endPos, rtbFindOptions)) > -1 )
                 {
+                    // Mono's Find does not select the match as Windows' does.
+                    this.richTextBoxTail.Select(pos, r.SearchString.Length);
                     // The box is writable only while the selection is being formatted.
                     richTextBoxTail.ReadOnly = false;
                     this.richTextBoxTail.SelectionColor = r.ForegroundColor;
@@ -171,6 +173,8 @@ namespace Telvizo.DalteTro.LogViewer
                 // -1 + 1 = 0 and nothing is removed.
                 int intEndOfFirstLine = richTextBoxTail.Text.IndexOf("\n", 0) + 1;
 
+                // Mono keeps a stale selection after a removal until its length is reset.
+                richTextBoxTail.SelectionLength = 0;
                 richTextBoxTail.SelectionStart = 0;
                 richTextBoxTail.SelectionLength = intEndOfFirstLine;
                 richTextBoxTail.ReadOnly = false;

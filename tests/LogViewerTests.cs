@@ -1,0 +1,373 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using Telvizo.DalteTro.LogViewer;
+using Xunit;
+
+namespace Tests
+{
+    public class LogViewerTests : IDisposable
+    {
+        readonly string dir = Path.Combine(Path.GetTempPath(), "lvtest" + Guid.NewGuid().ToString("N"));
+        readonly frmMain main;
+
+        public LogViewerTests()
+        {
+            Directory.CreateDirectory(dir);
+            // As Program.Main does, with a folder of the test's own.
+            Settings.ApplicationDataSavePath = dir;
+            Telvizo.DalteTro.LogViewer.Properties.Settings.Default.Reset();
+            CLicense.bLicensed = false;
+            frmOptions.currentHighlightingRules = new HighlightingRuleCollection("");
+            frmMain.Find_Status = false;
+            main = new frmMain();
+            main.Show();
+            Ui.WaitFor(() => main.Visible);
+        }
+
+        public void Dispose()
+        {
+            main.Close();
+            main.Dispose();
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Lines "line 0000".., every seventh with ERROR if asked, with LF and CRLF in turn;
+        /// returns each line's byte offset, and the file's length for the empty line after the last.
+        /// </summary>
+        List<long> WriteLog(string path, int count, string word = "line", bool errors = false)
+        {
+            List<long> offsets = new List<long>();
+            StringBuilder sb = new StringBuilder();
+            for (int i = 0; i < count; i++)
+            {
+                offsets.Add(sb.Length);
+                sb.Append(word + " " + i.ToString("D4") + (errors && i % 7 == 3 ? " ERROR" : "") + (i % 2 == 0 ? "\n" : "\r\n"));
+            }
+            offsets.Add(sb.Length);
+            File.WriteAllText(path, sb.ToString());
+            return offsets;
+        }
+
+        AdvRichTextBox OpenBrowser(string path)
+        {
+            main.OpenFile(path);
+            Application.DoEvents();
+            return Ui.Field<AdvRichTextBox>(main.ActiveMdiChild, "aRtb");
+        }
+
+        RichTextBox OpenTail(string path)
+        {
+            main.TailFile(path);
+            return Ui.Field<RichTextBox>(main.ActiveMdiChild, "richTextBoxTail");
+        }
+
+        static void Key(AdvRichTextBox box, Keys key)
+        {
+            Ui.Call(box, "OnKeyDown", new KeyEventArgs(key));
+        }
+
+        /// <summary>
+        /// Whether the last occurrence of the word is red and bold.
+        /// </summary>
+        static bool IsHighlighted(RichTextBox box, string word)
+        {
+            box.SelectionLength = 0;
+            box.Select(box.Text.LastIndexOf(word), word.Length);
+            return box.SelectionColor.ToArgb() == Color.Red.ToArgb() && box.SelectionFont.Bold;
+        }
+
+        [Fact]
+        public void StartShowsAnEmptyMdiWindowWithItsMenus()
+        {
+            MenuStrip menu = (MenuStrip)main.MainMenuStrip;
+            Assert.True(main.IsMdiContainer);
+            Assert.Empty(main.MdiChildren);
+            Assert.Equal(new[] { "&File", "&Edit", "&Tools", "&Help" }, new[] { menu.Items[0].Text, menu.Items[1].Text, menu.Items[2].Text, menu.Items[3].Text });
+        }
+
+        [Fact]
+        public void BrowsingLoadsFollowingPriorEndAndStartLinesAtTheirOffsets()
+        {
+            string path = Path.Combine(dir, "a.log");
+            List<long> offsets = WriteLog(path, 3000);
+            AdvRichTextBox box = OpenBrowser(path);
+            Assert.Equal(100, box.Lines.Length);
+            Assert.Equal("line 0000", box.Lines[0]);
+
+            box.SelectionStart = box.Text.Length;
+            Key(box, Keys.Down);
+            Assert.Equal("line 0001", box.Lines[0]);
+            Assert.Equal("line 0100", box.Lines[99]);
+
+            box.SelectionStart = box.Text.Length;
+            Key(box, Keys.PageDown);
+            Assert.StartsWith("line 01", box.Lines[99]);
+            Assert.NotEqual("line 0100", box.Lines[99]);
+
+            Key(box, Keys.End | Keys.Control);
+            Assert.Equal("line 2999", box.Lines[box.Lines.Length - 2]);
+            int first = int.Parse(box.Lines[0].Substring(5, 4));
+            // Every line, across 8 KB blocks and both line ends, carries its own byte offset.
+            for (int i = 0; i < box.Lines.Length; i++)
+                Assert.Equal(offsets[first + i], box.GetLineInfo(i).line_offset);
+
+            box.SelectionStart = 0;
+            Key(box, Keys.Up);
+            Assert.Equal("line " + (first - 1).ToString("D4"), box.Lines[0]);
+
+            Key(box, Keys.Home | Keys.Control);
+            Assert.Equal("line 0000", box.Lines[0]);
+        }
+
+        [Fact]
+        public void ScrollBarPageDownMovesThroughTheUser32StandIn()
+        {
+            string path = Path.Combine(dir, "s.log");
+            WriteLog(path, 3000);
+            AdvRichTextBox box = OpenBrowser(path);
+            Ui.Call(box, "WndProc", Message.Create(box.Handle, 0x0115, (IntPtr)3, IntPtr.Zero));
+            Assert.NotEqual("line 0000", box.Lines[0]);
+            Assert.True(box.ScrollVPos > 0);
+        }
+
+        [Fact]
+        public void FindSelectsOnThePageThenSearchesTheFileBothWays()
+        {
+            string path = Path.Combine(dir, "f.log");
+            WriteLog(path, 3000);
+            AdvRichTextBox box = OpenBrowser(path);
+            frmFileBrowser browser = (frmFileBrowser)main.ActiveMdiChild;
+
+            // A match ending at the page's last character is still on the page.
+            browser.FindRequest("line 0099", true, false);
+            Assert.Equal("line 0099", box.SelectedText);
+            Assert.Equal("line 0000", box.Lines[0]);
+
+            frmMain.Find_Status = false;
+            browser.FindRequest("line 2500", true, false);
+            Assert.True(Ui.Field<CancelSearchBox>(typeof(CancelSearchBox), "cancelSearchBox").IsDisposed);
+            Assert.Equal("line 2500", box.Lines[0]);
+            Assert.Equal("line 2500", box.SelectedText);
+
+            frmMain.Find_Status = false;
+            browser.FindRequest("line 2400", false, false);
+            Assert.Equal("line 2400", box.SelectedText);
+
+            frmMain.Find_Status = false;
+            string firstLine = box.Lines[0];
+            browser.FindRequest("LINE 0010", true, true);
+            browser.FindRequest("nowhere in the file", true, false);
+            Assert.Equal(firstLine, box.Lines[0]);
+        }
+
+        [Fact]
+        public void CopyPutsTheSelectionOnTheClipboard()
+        {
+            string path = Path.Combine(dir, "c.log");
+            WriteLog(path, 10);
+            AdvRichTextBox box = OpenBrowser(path);
+            box.Select(0, 9);
+            // Mono tells of a selection made in code before its length is set; a user's is told
+            // again as it grows.
+            Ui.Call(box, "OnSelectionChanged", EventArgs.Empty);
+            Assert.True(Ui.Field<ToolStripMenuItem>(main, "mnuCopy").Enabled);
+            Ui.Click(main, "mnuCopy_Click");
+            Assert.Equal("line 0000", Clipboard.GetText());
+        }
+
+        [Fact]
+        public void TailShowsTheLastLinesThenEachAppendedLineWithinTheBuffer()
+        {
+            string path = Path.Combine(dir, "t.log");
+            WriteLog(path, 200, "tail");
+            RichTextBox box = OpenTail(path);
+            Assert.True(Ui.WaitFor(() => box.Lines.Length > 0 && box.Lines[box.Lines.Length - 1] == "tail 0199"));
+            for (int i = 1; i <= 3; i++)
+            {
+                Process.Start("sh", "-c \"echo 'appended " + i + "' >> " + path + "\"").WaitForExit();
+                Assert.True(Ui.WaitFor(() => box.Lines[box.Lines.Length - 1] == "appended " + i));
+            }
+            Assert.Equal(50, box.Lines.Length);
+        }
+
+        [Fact]
+        public void RulesAddedInOptionsHighlightOpenWindowsAndNewTailText()
+        {
+            string path = Path.Combine(dir, "h.log");
+            WriteLog(path, 50, "line", true);
+            AdvRichTextBox browserBox = OpenBrowser(path);
+            RichTextBox tailBox = OpenTail(path);
+            Ui.WhenShown(f => f is frmOptions, f =>
+            {
+                Ui.Click(f, "cmdAdd_Click");
+                DataGridView grid = Ui.Field<DataGridView>(f, "gridHighlightingRules");
+                grid.CancelEdit();
+                grid.Rows[0].Cells[1].Value = "ERROR";
+                grid.Rows[0].Selected = true;
+                Ui.Field<CheckBox>(f, "checkBoxTextInBold").Checked = true;
+                Ui.Click(f, "cmdOK_Click");
+            });
+            Ui.Click(main, "mnuOptions_Click");
+            Assert.True(IsHighlighted(browserBox, "ERROR"));
+            Assert.True(IsHighlighted(tailBox, "ERROR"));
+
+            // A page opened now is highlighted as it loads, from the first character on.
+            File.WriteAllText(Path.Combine(dir, "e.log"), "ERROR at the start\n");
+            Assert.True(IsHighlighted(OpenBrowser(Path.Combine(dir, "e.log")), "ERROR"));
+
+            File.AppendAllText(path, "fresh ERROR\n");
+            Assert.True(Ui.WaitFor(() => tailBox.Text.EndsWith("fresh ERROR")));
+            Assert.True(IsHighlighted(tailBox, "ERROR"));
+        }
+
+        [Fact]
+        public void SavedRuleSetIsListedLoadedAndDeleted()
+        {
+            frmOptions options = new frmOptions();
+            Ui.Click(options, "cmdAdd_Click");
+            DataGridView grid = Ui.Field<DataGridView>(options, "gridHighlightingRules");
+            grid.CancelEdit();
+            grid.Rows[0].Cells[1].Value = "WARN";
+            ((HighlightingRule)grid.Rows[0].Tag).ForegroundColor = Color.Blue;
+            Ui.WhenShown(f => f is InputBox, f =>
+            {
+                Ui.Field<TextBox>(f, "textBox1").Text = "my rules";
+                Ui.Click(f, "cmdOK_Click");
+            });
+            Ui.Click(options, "cmdSave_Click");
+            options.Dispose();
+            string file = Path.Combine(Settings.SavePathForHighlightingRules.Replace('\\', '/'), "my rules.xml");
+            Assert.True(File.Exists(file));
+
+            options = new frmOptions();
+            ComboBox saved = Ui.Field<ComboBox>(options, "cbSavedRules");
+            Assert.Equal("my rules", saved.Items[1].ToString());
+            saved.SelectedIndex = 1;
+            grid = Ui.Field<DataGridView>(options, "gridHighlightingRules");
+            Assert.Equal("WARN", grid.Rows[0].Cells[1].Value);
+            Assert.Equal(Color.Blue.ToArgb(), ((HighlightingRule)grid.Rows[0].Tag).ForegroundColor.ToArgb());
+            Ui.Click(options, "cmdDelete_Click");
+            Assert.False(File.Exists(file));
+            options.Dispose();
+        }
+
+        [Fact]
+        public void RuleFileWithoutRulesLoadsEmpty()
+        {
+            string file = Path.Combine(dir, "empty.xml");
+            File.WriteAllText(file, "<HighlightingRules Name=\"empty\" />");
+            HighlightingRuleCollection rules = new HighlightingRuleCollection();
+            rules.Load(file);
+            Assert.Equal(0, rules.Count);
+            File.WriteAllText(file, "not xml");
+            rules.Load(file);
+            Assert.Equal(0, rules.Count);
+        }
+
+        [Fact]
+        public void GeneralOptionsAreKeptAcrossRestartsAndUsed()
+        {
+            frmOptions options = new frmOptions();
+            Ui.Field<TextBox>(options, "txtTailBuffer").Text = "20";
+            Ui.Field<ComboBox>(options, "cbRememberRecentOpenedFiles").SelectedIndex = 1;
+            Ui.Click(options, "cmdOK_Click");
+            Telvizo.DalteTro.LogViewer.Properties.Settings.Default.Reload();
+            Assert.Equal(20, Telvizo.DalteTro.LogViewer.Properties.Settings.Default.TailBuffer);
+            Assert.Equal(1, Telvizo.DalteTro.LogViewer.Properties.Settings.Default.RecentFileCount);
+
+            string path = Path.Combine(dir, "g.log");
+            WriteLog(path, 200, "tail");
+            RichTextBox box = OpenTail(path);
+            Assert.True(Ui.WaitFor(() => box.Text.EndsWith("tail 0199")));
+            Assert.Equal(20, box.Lines.Length);
+        }
+
+        [Fact]
+        public void RecentFilesAreListedUpToTheCountAndOpenAgain()
+        {
+            Telvizo.DalteTro.LogViewer.Properties.Settings.Default.RecentFileCount = 2;
+            foreach (string name in new[] { "r1.log", "r2.log", "r3.log" })
+            {
+                WriteLog(Path.Combine(dir, name), 5);
+                main.OpenFile(Path.Combine(dir, name));
+            }
+            WriteLog(Path.Combine(dir, "t1.log"), 5);
+            main.TailFile(Path.Combine(dir, "t1.log"));
+
+            ToolStripMenuItem recent = Ui.Field<ToolStripMenuItem>(main, "mnuRecentFiles");
+            Assert.Equal(2, recent.DropDownItems.Count);
+            Assert.Equal(Path.Combine(dir, "r3.log"), recent.DropDownItems[0].Text);
+            Assert.Equal(Path.Combine(dir, "r2.log"), recent.DropDownItems[1].Text);
+            Assert.Equal(Path.Combine(dir, "t1.log"), Ui.Field<ToolStripMenuItem>(main, "mnuRecentTailedFiles").DropDownItems[0].Text);
+
+            recent.DropDownItems[1].PerformClick();
+            Assert.Equal(5, main.MdiChildren.Length);
+            Assert.Equal(Path.Combine(dir, "r2.log"), main.ActiveMdiChild.Text);
+        }
+
+        [Fact]
+        public void StoredWrongLicenceShowsInvalidAndKeepsFreewareMode()
+        {
+            Telvizo.DalteTro.LogViewer.Properties.Settings.Default.szLicensee = "Some Customer";
+            Telvizo.DalteTro.LogViewer.Properties.Settings.Default.nLicenseKey1 = 31 * 1000;
+            frmOptions options = new frmOptions();
+            options.SelectTab(2);
+            Assert.Equal("Invalid License!", Ui.Field<Label>(options, "lblStatus").Text);
+            Assert.False(CLicense.bLicensed);
+            options.Dispose();
+        }
+
+        [Fact]
+        public void UnlicensedCopyRefusesAThirdRule()
+        {
+            frmOptions options = new frmOptions();
+            DataGridView grid = Ui.Field<DataGridView>(options, "gridHighlightingRules");
+            for (int i = 0; i < 2; i++)
+            {
+                Ui.Click(options, "cmdAdd_Click");
+                grid.CancelEdit();
+                grid.Rows[i].Cells[1].Value = "rule" + i;
+            }
+            Func<bool> refused = Ui.CloseMessageBox();
+            Ui.Click(options, "cmdAdd_Click");
+            Assert.True(refused());
+            Assert.Equal(2, grid.Rows.Count);
+            options.Dispose();
+        }
+
+        [Fact]
+        public void LargeFileShowsTheFreewareHintInEveryTenthLineInBrowserAndTail()
+        {
+            string path = Path.Combine(dir, "big.log");
+            WriteLog(path, 110000);
+            Assert.True(new FileInfo(path).Length > Misc.FileSizeLimitInFreewareMode);
+            AdvRichTextBox box = OpenBrowser(path);
+            Assert.Equal(10, Array.FindAll(box.Lines, l => l == Misc.FreewareModeHint).Length);
+
+            RichTextBox tail = OpenTail(path);
+            Assert.True(Ui.WaitFor(() => tail.Lines.Length >= 40));
+            int hints = Array.FindAll(tail.Lines, l => l == Misc.FreewareModeHint).Length;
+            Assert.InRange(hints, tail.Lines.Length / 10, tail.Lines.Length / 10 + 1);
+        }
+
+        [Fact]
+        public void LicenceKeyBlockOnTheClipboardFillsTheFields()
+        {
+            Clipboard.SetText("<TelvizoLicenseKeys><License licname=\"Some Customer\" key1=\"11\" key2=\"12\" key3=\"13\" key4=\"14\" key5=\"15\" /></TelvizoLicenseKeys>");
+            frmOptions options = new frmOptions();
+            Ui.Click(options, "cmdAddClipboard_Click");
+            Assert.Equal("Some Customer", Ui.Field<TextBox>(options, "txtLicName").Text);
+            Assert.Equal("11", Ui.Field<TextBox>(options, "txtKey1").Text);
+            Assert.Equal("15", Ui.Field<TextBox>(options, "txtKey5").Text);
+            Assert.False(CLicense.bLicensed);
+            options.Dispose();
+        }
+    }
+}
