@@ -16,6 +16,8 @@ namespace Tests
     /// </summary>
     static class Ui
     {
+        static System.Windows.Forms.Timer pending;
+
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
         public static object Call(object target, string method, params object[] args)
@@ -67,7 +69,10 @@ namespace Tests
         /// </summary>
         public static void WhenShown(Func<Form, bool> match, Action<Form> answer)
         {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            // One answer waits at a time: one left from a test whose box never came goes.
+            if (pending != null)
+                pending.Dispose();
+            System.Windows.Forms.Timer timer = pending = new System.Windows.Forms.Timer();
             timer.Interval = 100;
             timer.Tick += delegate
             {

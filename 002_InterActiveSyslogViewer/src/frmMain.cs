@@ -8,6 +8,7 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using System.IO;
+using Telvizo.DalteTro.LogViewer;
 
 namespace InterActiveSyslogViewer
 {
@@ -415,7 +416,8 @@ namespace InterActiveSyslogViewer
 		/// Rebuilds the RowFilter of the table's DefaultView from all four filter controls at once.
 		/// Unset controls add no term, and with none set the filter is empty and every row shows. A
 		/// priority P plus the message text abc gives: Priority = 'P' AND Message LIKE '%abc%'. The
-		/// filter stays on the view, so rows added later are filtered too.
+		/// filter stays on the view, so rows added later are filtered too. In the message text the
+		/// LIKE wildcards *, % and the brackets are wrapped in [ ], so they match literally.
 		/// </summary>
 		private void CheckFiltering()
 		{
@@ -454,7 +456,7 @@ namespace InterActiveSyslogViewer
 						szFilterBit += (szFilterBit.Length >0 ? " AND " : "") +  "Source = '" + cbSource.Text.Replace("'", "''") + "'";
 					
 					if (bDebugFilter)
-						szFilterBit += (szFilterBit.Length >0 ? " AND " : "") +  "Message LIKE '%" + txtMessageFilter.Text.Replace("'", "''") + "%'";
+						szFilterBit += (szFilterBit.Length >0 ? " AND " : "") +  "Message LIKE '%" + System.Text.RegularExpressions.Regex.Replace(txtMessageFilter.Text.Replace("'", "''"), @"[*%\[\]]", "[$0]") + "%'";
 					
 					myDT.DefaultView.RowFilter = szFilterBit;
 				}
@@ -1583,7 +1585,7 @@ namespace InterActiveSyslogViewer
 						// for those rows.
 						if ( (bool) this.DGSyslogView.Rows[i].Cells["Read"].Value)
 						{
-							this.DGSyslogView.Rows.Remove(DGSyslogView.Rows[i]);
+							this.m_bsDataGrid.RemoveAt(i); // through the binding: Mono's bound Rows.Remove drops the last row instead
 						}
 					}
 				}
@@ -1669,7 +1671,7 @@ namespace InterActiveSyslogViewer
 					if (Properties.Settings.Default.nResolveRealSource == 1)
 					{
 						if (myRow.Cells["RealSource"].Value != null && myRow.Cells["RealSource"].Value.ToString().Length > 0)
-							szRealSource = myRow.Cells["RealSource"].Value.ToString() + "\t";
+							szRealSource = myRow.Cells["RealSource"].Value.ToString() + ", ";
 						else
 							szRealSource = ", ";
 					}
@@ -1809,7 +1811,7 @@ namespace InterActiveSyslogViewer
 							if (Properties.Settings.Default.nResolveRealSource == 1)
 							{
 								if (myRow.Cells["RealSource"].Value != null && myRow.Cells["RealSource"].Value.ToString().Length > 0)
-									szRealSource = myRow.Cells["RealSource"].Value.ToString() + "\t";
+									szRealSource = myRow.Cells["RealSource"].Value.ToString() + ", ";
 								else
 									szRealSource = ", ";
 							}
