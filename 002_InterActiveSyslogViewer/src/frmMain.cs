@@ -2306,7 +2306,8 @@ namespace InterActiveSyslogViewer
 		/// <summary>
 		/// Colours messages containing the search text yellow, ignoring case, and hides rows that
 		/// fail the priority or facility choice. Binding is suspended first because the grid
-		/// refuses to hide the row at the currency manager's current position.
+		/// refuses to hide the row at the currency manager's current position. Mono keeps that
+		/// position while suspended, so a row to hide there first hands it on to the next row.
 		/// </summary>
 		private void cmdHighlight_Click(object sender, System.EventArgs e)
 		{
@@ -2314,7 +2315,8 @@ namespace InterActiveSyslogViewer
 			{
 				this.Cursor = Cursors.WaitCursor;
 				
-				(this.BindingContext[DGDatabaseView.DataSource] as CurrencyManager).SuspendBinding();
+				CurrencyManager myCurrencyManager = this.BindingContext[DGDatabaseView.DataSource] as CurrencyManager;
+				myCurrencyManager.SuspendBinding();
 				
              	InitProgressBar(DGDatabaseView.Rows.Count);
 
@@ -2352,6 +2354,8 @@ namespace InterActiveSyslogViewer
 						else
 							bVisible = false;
 					}
+					if (!bVisible && myRow.Index == myCurrencyManager.Position)
+						myCurrencyManager.Position = (myRow.Index + 1) % myCurrencyManager.Count;
 					myRow.Visible = bVisible;
 					IncrementProgressBar(1);
                 	
