@@ -14,36 +14,18 @@ namespace Tests
 	/// <summary>
 	/// The Database tab against the MariaDB DSN SyslogTest (tests/odbc.ini, see README).
 	/// </summary>
-	public class SyslogDatabaseTests : IDisposable
+	public class SyslogDatabaseTests : SyslogWindow
 	{
 		const string szConn = "DSN=SyslogTest;UID=syslog;PWD=syslog";
 		static readonly DateTime dtFirst = new DateTime(2024, 5, 1, 10, 0, 0);
-		S.frmMain main;
 		bool bAsked;
 
-		public SyslogDatabaseTests()
+		new void Open()
 		{
-			Settings.Default.Reset();
-		}
-
-		public void Dispose()
-		{
-			foreach (Form f in main.OwnedForms)
-				f.Dispose();
-			main.Dispose();
-			Application.DoEvents();
-		}
-
-		void Open()
-		{
-			main = new S.frmMain();
-			main.Show();
-			Ui.WaitFor(() => main.Visible);
+			base.Open();
 			F<TabControl>("TBSyslogPages").SelectedIndex = 1;
 		}
 
-		T F<T>(string name) { return Ui.Field<T>(main, name); }
-		void Click(string handler) { Ui.Click(main, handler); }
 		DataGridView Grid { get { return F<S.CustomDataGridView>("DGDatabaseView"); } }
 		DataGridView LiveGrid { get { return F<S.CustomDataGridView>("DGSyslogView"); } }
 		string Cell(int row, string col) { return Convert.ToString(Grid.Rows[row].Cells[col].Value); }

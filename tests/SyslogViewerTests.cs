@@ -14,13 +14,14 @@ using Settings = syslog::InterActiveSyslogViewer.Properties.Settings;
 
 namespace Tests
 {
-	public class SyslogViewerTests : IDisposable
+	/// <summary>
+	/// Opens frmMain with default settings, unlicensed, and closes it after each test.
+	/// </summary>
+	public abstract class SyslogWindow : IDisposable
 	{
-		static int nNextPort = 15514;
-		S.frmMain main;
-		readonly string szDate = new DateTime(DateTime.Now.Year, 10, 11, 22, 14, 15).ToString();
+		protected S.frmMain main;
 
-		public SyslogViewerTests()
+		protected SyslogWindow()
 		{
 			Settings.Default.Reset();
 			S.CMisc.bUseCustomPort = false;
@@ -42,16 +43,23 @@ namespace Tests
 			Application.DoEvents();
 		}
 
-		void Open()
+		protected void Open()
 		{
 			main = new S.frmMain();
 			main.Show();
 			Ui.WaitFor(() => main.Visible);
 		}
 
-		T F<T>(string name) { return Ui.Field<T>(main, name); }
-		void Click(string handler) { Ui.Click(main, handler); }
-		S.CSyslogReceiver Receiver { get { return F<S.CSyslogReceiver>("mySyslogReceiver"); } }
+		protected T F<T>(string name) { return Ui.Field<T>(main, name); }
+		protected void Click(string handler) { Ui.Click(main, handler); }
+		protected S.CSyslogReceiver Receiver { get { return F<S.CSyslogReceiver>("mySyslogReceiver"); } }
+	}
+
+	public class SyslogViewerTests : SyslogWindow
+	{
+		static int nNextPort = 15514;
+		readonly string szDate = new DateTime(DateTime.Now.Year, 10, 11, 22, 14, 15).ToString();
+
 		DataGridView Grid { get { return F<S.CustomDataGridView>("DGSyslogView"); } }
 		string Cell(int row, string col) { return Convert.ToString(Grid.Rows[row].Cells[col].Value); }
 		string Res(string name) { return F<ComponentResourceManager>("myResources").GetString(name); }
