@@ -105,6 +105,8 @@ namespace Telvizo.DalteTro.LogViewer
             if (cancelSearchBox != null)
             {
                 cancelSearchBox.Clock.Enabled = false;
+                // Closed first: Mono leaves the other windows disabled when a modal box is only
+                // disposed.
                 cancelSearchBox.Close();
                 cancelSearchBox.Dispose();
             }
