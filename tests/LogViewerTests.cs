@@ -307,6 +307,10 @@ namespace Tests
             Assert.Equal(Path.Combine(dir, "r2.log"), recent.DropDownItems[1].Text);
             Assert.Equal(Path.Combine(dir, "t1.log"), Ui.Field<ToolStripMenuItem>(main, "mnuRecentTailedFiles").DropDownItems[0].Text);
 
+            // Kept in the user settings from the first entry on.
+            Telvizo.DalteTro.LogViewer.Properties.Settings.Default.Reload();
+            Assert.Equal(Path.Combine(dir, "t1.log"), Telvizo.DalteTro.LogViewer.Properties.Settings.Default.RecentTailedFiles[0]);
+
             recent.DropDownItems[1].PerformClick();
             Assert.Equal(5, main.MdiChildren.Length);
             Assert.Equal(Path.Combine(dir, "r2.log"), main.ActiveMdiChild.Text);

@@ -74,8 +74,7 @@ namespace Telvizo.DalteTro.LogViewer
             frmFileBrowser browser = new frmFileBrowser(this);
             browser.Show();
             browser.Init(path);
-            Properties.Settings.Default.RecentFiles = AddRecent(Properties.Settings.Default.RecentFiles, path, Properties.Settings.Default.RecentFileCount);
-            FillRecentMenus();
+            AddRecent("RecentFiles", path, Properties.Settings.Default.RecentFileCount);
         }
 
         /// <summary>
@@ -86,23 +85,23 @@ namespace Telvizo.DalteTro.LogViewer
             frmTail tail = new frmTail(this);
             tail.Show();
             tail.TailFile(path);
-            Properties.Settings.Default.RecentTailedFiles = AddRecent(Properties.Settings.Default.RecentTailedFiles, path, Properties.Settings.Default.RecentTailCount);
-            FillRecentMenus();
+            AddRecent("RecentTailedFiles", path, Properties.Settings.Default.RecentTailCount);
         }
 
         /// <summary>
-        /// Puts the path on top of the list, once, keeps at most count entries and saves.
+        /// Puts the path on top of the recent list of that setting, once, keeps at most count
+        /// entries, saves and refreshes the menus.
         /// </summary>
-        private StringCollection AddRecent(StringCollection list, string path, int count)
+        private void AddRecent(string setting, string path, int count)
         {
-            if (list == null)
-                list = new StringCollection();
+            StringCollection list = (StringCollection)Properties.Settings.Default[setting] ?? new StringCollection();
             list.Remove(path);
             list.Insert(0, path);
             while (list.Count > count)
                 list.RemoveAt(list.Count - 1);
+            Properties.Settings.Default[setting] = list;
             Properties.Settings.Default.Save();
-            return list;
+            FillRecentMenus();
         }
 
         private void FillRecentMenus()
