@@ -168,6 +168,92 @@ namespace Tests
         }
 
         [Fact]
+        public void FindNextWalksThePageThenTheFileAndFindPreviousSelectsTheFileMatch()
+        {
+            string path = Path.Combine(dir, "n.log");
+            WriteLog(path, 3000, "line", true);
+            AdvRichTextBox box = OpenBrowser(path);
+            frmFileBrowser browser = (frmFileBrowser)main.ActiveMdiChild;
+            Ui.Field<ToolStripTextBox>(main, "txtFind").Focus();
+
+            // ERROR stands on lines 3, 10, .. 94 of the first page, then on 101 in the file.
+            for (int i = 0; i < 14; i++)
+            {
+                browser.FindRequest("ERROR", true, false);
+                Assert.Equal(3 + 7 * i, box.GetLineFromCharIndex(box.SelectionStart));
+            }
+            browser.FindRequest("ERROR", true, false);
+            Assert.Equal("line 0101 ERROR", box.Lines[0]);
+            Assert.Equal("ERROR", box.SelectedText);
+            // The keyboard goes on in the browser after the file search.
+            Assert.True(box.Focused);
+
+            browser.FindRequest("ERROR", false, false);
+            Assert.Equal("line 0094 ERROR", box.Lines[0]);
+            Assert.Equal("ERROR", box.SelectedText);
+            Assert.Equal(box.Lines[0].IndexOf("ERROR"), box.SelectionStart);
+        }
+
+        [Fact]
+        public void FindThatMissesOrIsCancelledLeavesBrowsingAsItWas()
+        {
+            string path = Path.Combine(dir, "m.log");
+            WriteLog(path, 3000);
+            AdvRichTextBox box = OpenBrowser(path);
+            frmFileBrowser browser = (frmFileBrowser)main.ActiveMdiChild;
+            browser.FindRequest("line 2500", true, false);
+            for (int i = 0; i < 100; i++)
+            {
+                box.SelectionStart = 0;
+                Key(box, Keys.Up);
+            }
+            Assert.Equal("line 2400", box.Lines[0]);
+            browser.FindRequest("nowhere", true, false);
+            for (int i = 0; i < 2; i++)
+            {
+                box.SelectionStart = box.Text.Length;
+                Key(box, Keys.Down);
+            }
+            Assert.Equal("line 2501", box.Lines[99]);
+
+            // A file long enough that the search runs until Cancel is pressed.
+            string big = Path.Combine(dir, "cancel.log");
+            WriteLog(big, 800000, "x");
+            File.AppendAllText(big, "target\ntarget\n");
+            box = OpenBrowser(big);
+            browser = (frmFileBrowser)main.ActiveMdiChild;
+            string first = box.Lines[0];
+            Ui.WhenShown(f => f is CancelSearchBox, f => Ui.Click(f, "cmdCancel_Click"));
+            browser.FindRequest("target", true, false);
+            Assert.True(Ui.WaitFor(() => !frmMain.currently_searching));
+            Assert.Equal(first, box.Lines[0]);
+        }
+
+        [Fact]
+        public void SelectionsTypedCountsAndDeletedRecentFilesDoNotEndTheProgram()
+        {
+            string path = Path.Combine(dir, "k.log");
+            WriteLog(path, 3000);
+            AdvRichTextBox box = OpenBrowser(path);
+            box.SelectAll();
+            Key(box, Keys.End | Keys.Control);
+            Assert.Equal("line 2999", box.Lines[box.Lines.Length - 2]);
+            box.Select(5, 300);
+            Key(box, Keys.Home | Keys.Control);
+            Assert.Equal("line 0000", box.Lines[0]);
+
+            // A count typed into the options stores -1: no entries are kept.
+            Telvizo.DalteTro.LogViewer.Properties.Settings.Default.RecentFileCount = -1;
+            main.OpenFile(path);
+            Assert.Empty(Telvizo.DalteTro.LogViewer.Properties.Settings.Default.RecentFiles);
+
+            Func<bool> told = Ui.CloseMessageBox();
+            main.OpenFile(Path.Combine(dir, "deleted.log"));
+            Assert.True(told());
+            Assert.Equal(2, main.MdiChildren.Length);
+        }
+
+        [Fact]
         public void CopyPutsTheSelectionOnTheClipboard()
         {
             string path = Path.Combine(dir, "c.log");

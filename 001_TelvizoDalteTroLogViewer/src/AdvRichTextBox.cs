@@ -801,6 +801,8 @@ namespace Telvizo.DalteTro.LogViewer
 				//if we reach the maxed lines, we need to romove a line first
 				if(this.Lines.Length >= max_line_count) 
 				{
+					//Mono keeps a stale selection, as in GetNextLine
+					this.SelectionLength = 0;
 					this.SelectionStart = this.Text.LastIndexOf("\n");
 					this.SelectionLength = this.Text.Length - this.SelectionStart;
 					this.ReadOnly = false;
@@ -855,6 +857,8 @@ namespace Telvizo.DalteTro.LogViewer
 		/// <param name="readToEnd">only  correct when read a new file</param>
 		public void InitText(bool readToEnd) 
 		{
+			//Mono's Clear fails on a stale selection, as in GetNextLine
+			this.SelectionLength = 0;
 			this.Clear();
 			LineInfos.Clear();
 			while(GetNextLine()) 

@@ -18,7 +18,7 @@ namespace Telvizo.DalteTro.LogViewer
         private System.Windows.Forms.Timer Clock;
 
         /// <summary>
-        /// Set on Cancel but never returned. Show always returns true.
+        /// Set on Cancel and returned by Show.
         /// </summary>
         private static bool bRet = false;
 
@@ -63,6 +63,7 @@ namespace Telvizo.DalteTro.LogViewer
         {
             // There is one static instance. Each Show replaces the previous reference.
             cancelSearchBox = new CancelSearchBox();
+            bRet = false;
             
             // timer for form activity
             cancelSearchBox.Clock = new Timer();
@@ -76,8 +77,7 @@ namespace Telvizo.DalteTro.LogViewer
             if (frmMain.currently_searching)
                 cancelSearchBox.ShowDialog();
 
-            // Returned however the box was closed.
-            return true;
+            return bRet;
         }
 
         /// <summary>

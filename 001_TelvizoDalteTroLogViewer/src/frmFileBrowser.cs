@@ -189,7 +189,6 @@ namespace Telvizo.DalteTro.LogViewer
             if (aRtb.FindRequest(find, down, matchCase, frmMain.Find_Status))
             {
                 findArgs.found = true;
-                return;
             }
 
             // Search ...
@@ -220,6 +219,9 @@ namespace Telvizo.DalteTro.LogViewer
                     if (m_AsyncFindInFile != null)
                         m_AsyncFindInFile.CancelAsync();
                 }
+
+                // Mono leaves the focus elsewhere once the search box is gone.
+                aRtb.Focus();
             }
 
             // nothing found -> findArgs.found = false. findArgs gets evaluated in the next async method.
@@ -244,17 +246,12 @@ namespace Telvizo.DalteTro.LogViewer
             if (findArgs.found)
             {
                 // tmp_offset_for_find now holds the match offset set by DoWork. The page is
-                // reloaded there and the in-page find selects the match.
+                // reloaded there and the in-page find selects the match on its first line, in
+                // either direction.
                 this.fileReader.Seek(tmp_offset_for_find, SeekOrigin.Begin);
                 this.aRtb.InitText();
-                aRtb.FindRequest(findArgs.find, findArgs.downMoveDirection, findArgs.matchCase, findArgs.findNext);
+                aRtb.FindRequest(findArgs.find, true, findArgs.matchCase, findArgs.findNext);
                 frmMain.Find_Status = true;
-            }
-            else
-            {
-                // On a miss the offset still holds the start position, so the reader returns to
-                // where the search began.
-                fileReader.Seek(tmp_offset_for_find, SeekOrigin.Begin);
             }
 
             // Cleared so that the next FindRequest starts fresh.
@@ -287,9 +284,9 @@ namespace Telvizo.DalteTro.LogViewer
                 offset = newFileReader.Search(findArgs.find, !findArgs.matchCase, true, this.aRtb.GetLineInfo(0)); // ignore case and upmove
             }
 
-            // -1 means not found. The found flag set here is read by the completed handler on the
-            // UI thread.
-            if (offset > -1L)
+            // -1 means not found, and a cancelled search finds nothing. The found flag set here is
+            // read by the completed handler on the UI thread.
+            if (offset > -1L && !((BackgroundWorker)sender).CancellationPending)
             {
                 tmp_offset_for_find = offset;
                 findArgs.found = true;

@@ -70,6 +70,12 @@ namespace Telvizo.DalteTro.LogViewer
         /// </summary>
         public void OpenFile(string path)
         {
+            if (!System.IO.File.Exists(path))
+            {
+                Misc.ShowSimpleErrorDialog("File does not exist", "File error");
+                return;
+            }
+
             // Shown first: Mono's text box selects and removes text only once its window exists.
             frmFileBrowser browser = new frmFileBrowser(this);
             browser.Show();
@@ -90,14 +96,14 @@ namespace Telvizo.DalteTro.LogViewer
 
         /// <summary>
         /// Puts the path on top of the recent list of that setting, once, keeps at most count
-        /// entries, saves and refreshes the menus.
+        /// entries (none for a count below 0), saves and refreshes the menus.
         /// </summary>
         private void AddRecent(string setting, string path, int count)
         {
             StringCollection list = (StringCollection)Properties.Settings.Default[setting] ?? new StringCollection();
             list.Remove(path);
             list.Insert(0, path);
-            while (list.Count > count)
+            while (list.Count > Math.Max(count, 0))
                 list.RemoveAt(list.Count - 1);
             Properties.Settings.Default[setting] = list;
             Properties.Settings.Default.Save();
