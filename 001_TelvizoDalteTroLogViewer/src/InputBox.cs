@@ -50,7 +50,7 @@ namespace Telvizo.DalteTro.LogViewer
             newInputBox.Text = inputBoxText;
             newInputBox.textBox1.Text = defaultInputValue;
 
-            // Blocks until OK or Cancel disposes the form.
+            // Blocks until OK or Cancel closes the form.
             newInputBox.ShowDialog();
 
             // An empty result always means cancelled, since OK refuses empty text. Escape takes
@@ -73,7 +73,9 @@ namespace Telvizo.DalteTro.LogViewer
             else
             {
                 strRet = textBox1.Text;
-                // Disposing the modal form is what ends ShowDialog in Show.
+                // Closed first: Mono leaves the other windows disabled when a modal box is only
+                // disposed. Cancel closes through its DialogResult.
+                newInputBox.Close();
                 newInputBox.Dispose();
             }
         }
