@@ -18,6 +18,11 @@ namespace Telvizo.DalteTro.LogViewer
 		{
 		}
 
+		public HighlightingRule Clone()
+		{
+			return (HighlightingRule)MemberwiseClone();
+		}
+
 		public string SearchString
 		{
 			get

@@ -124,12 +124,11 @@ namespace Telvizo.DalteTro.LogViewer
 
         private void InitCurrentHighlighting()
         {
-            // The grid keeps the rules from the last OK. The saved entry is selected only when its
-            // display text equals the collection name, and selecting it reloads the grid from that
-            // entry.
+            // The grid shows the rules from the last OK. The saved entry is selected only when its
+            // display text equals the collection name; selecting it loads the saved copy, so the
+            // rules in force are loaded after it.
             if (currentHighlightingRules.Count > 0)
             {
-                LoadRulesToGrid(currentHighlightingRules);
                 for (int i = 0; i < cbSavedRules.Items.Count; i++)
                 {
                     if (cbSavedRules.Items[i].ToString() == currentHighlightingRules.Name)
@@ -138,6 +137,7 @@ namespace Telvizo.DalteTro.LogViewer
                         break;
                     }
                 }
+                LoadRulesToGrid(currentHighlightingRules);
             }
         }
 
@@ -452,7 +452,10 @@ namespace Telvizo.DalteTro.LogViewer
             // that have been saved.
             rc.Save();
 
-            // Now when everything is saved - update the UI to reflect the current state
+            // Now when everything is saved - update the UI to reflect the current state. Saving
+            // under the selected name saves over the selected entry.
+            if (rc.Name == tmpName)
+                overWriteIndex = cbSavedRules.SelectedIndex;
             if (rc.Name != tmpName && overWriteIndex == -1)
             {
                 // We only want to add new rules to the combobox not overwrite a existing one
@@ -460,6 +463,7 @@ namespace Telvizo.DalteTro.LogViewer
             }
             if (overWriteIndex > 0)
             {
+                cbSavedRules.Items[overWriteIndex] = rc;
                 cbSavedRules.SelectedIndex = overWriteIndex;
             }
         }
@@ -489,9 +493,8 @@ namespace Telvizo.DalteTro.LogViewer
 
             foreach (DataGridViewRow row in gridHighlightingRules.Rows)
             {
-                // The rule objects are the rows' own Tag instances, so the collection shares them
-                // with the grid rather than copying them.
-                HighlightingRule rule = (HighlightingRule)row.Tag;
+                // Copies of the rows' rules, so later edits in the grid change no saved entry.
+                HighlightingRule rule = ((HighlightingRule)row.Tag).Clone();
                 // The Enabled value is read through its string form; if the parse fails the rule
                 // keeps its earlier Enabled state.
                 if (bool.TryParse(row.Cells[0].Value.ToString(),out enabled))
@@ -534,9 +537,8 @@ namespace Telvizo.DalteTro.LogViewer
             foreach (HighlightingRule rule in collection.ruleList)
             {
                 int rowId = gridHighlightingRules.Rows.Add(1);
-                // The grid rows hold the collection's own rule objects, so option edits change
-                // that loaded collection in memory.
-                gridHighlightingRules.Rows[rowId].Tag = rule;
+                // The grid rows hold copies, so option edits change no rules until OK stores them.
+                gridHighlightingRules.Rows[rowId].Tag = rule.Clone();
                 gridHighlightingRules.Rows[rowId].Cells[0].Value = rule.Enabled;
                 gridHighlightingRules.Rows[rowId].Cells[1].Value = rule.SearchString;
             }
