@@ -373,5 +373,94 @@ namespace Tests
             Assert.False(CLicense.bLicensed);
             options.Dispose();
         }
+
+        // The Options rule grid, and saving a set through the InputBox.
+
+        /// <summary>
+        /// Adds a rule as the Add button and typing in the grid do; returns the grid.
+        /// </summary>
+        static DataGridView AddRule(frmOptions options, string text)
+        {
+            Ui.Click(options, "cmdAdd_Click");
+            DataGridView grid = Ui.Field<DataGridView>(options, "gridHighlightingRules");
+            grid.CancelEdit();
+            grid.CurrentRow.Cells[1].Value = text;
+            return grid;
+        }
+
+        /// <summary>
+        /// Presses Save and types the name into the InputBox; then, if given, sets the next answer.
+        /// </summary>
+        static void SaveAs(frmOptions options, string name, Action then = null)
+        {
+            Ui.WhenShown(f => f is InputBox, f =>
+            {
+                Ui.Field<TextBox>(f, "textBox1").Text = name;
+                if (then != null)
+                    then();
+                Ui.Click(f, "cmdOK_Click");
+            });
+            Ui.Click(options, "cmdSave_Click");
+        }
+
+        /// <summary>
+        /// Selects the first rule and ticks bold for it.
+        /// </summary>
+        static void MakeFirstRuleBold(frmOptions options)
+        {
+            Ui.Field<DataGridView>(options, "gridHighlightingRules").Rows[0].Selected = true;
+            Ui.Field<CheckBox>(options, "checkBoxTextInBold").Checked = true;
+        }
+
+        [Fact]
+        public void SavingARuleSetGivesOptionsBackWithTheSetListed()
+        {
+            frmOptions options = new frmOptions();
+            options.Show();
+            AddRule(options, "ERROR");
+            SaveAs(options, "errors");
+            Assert.True(options.Enabled && main.Enabled);
+            Assert.Equal("errors", Ui.Field<ComboBox>(options, "cbSavedRules").Text);
+            options.Close();
+        }
+
+        [Fact]
+        public void OptionsCancelKeepsTheRulesOfTheLastOk()
+        {
+            frmOptions options = new frmOptions();
+            AddRule(options, "ERROR");
+            Ui.Click(options, "cmdOK_Click");
+            options = new frmOptions();
+            MakeFirstRuleBold(options);
+            Ui.Click(options, "cmdCancel_Click");
+            Assert.False(((HighlightingRule)frmOptions.currentHighlightingRules.ruleList[0]).BoldFont);
+        }
+
+        [Fact]
+        public void ReopenedOptionsShowTheRulesInForceWithTheirSetSelected()
+        {
+            frmOptions options = new frmOptions();
+            AddRule(options, "ERROR");
+            SaveAs(options, "errors");
+            MakeFirstRuleBold(options);
+            Ui.Click(options, "cmdOK_Click");
+            options = new frmOptions();
+            Assert.Equal("errors", Ui.Field<ComboBox>(options, "cbSavedRules").Text);
+            Assert.True(((HighlightingRule)Ui.Field<DataGridView>(options, "gridHighlightingRules").Rows[0].Tag).BoldFont);
+            options.Dispose();
+        }
+
+        [Fact]
+        public void SavingOverAnotherSetShowsWhatWasSaved()
+        {
+            HighlightingRuleCollection old = new HighlightingRuleCollection("errors");
+            old.ruleList.Add(new HighlightingRule { SearchString = "ERROR" });
+            old.Save();
+            frmOptions options = new frmOptions();
+            DataGridView grid = AddRule(options, "WARN");
+            SaveAs(options, "errors", () => Ui.WhenShown(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = DialogResult.Yes));
+            Assert.Equal("WARN", grid.Rows[0].Cells[1].Value);
+            options.Dispose();
+        }
     }
 }
