@@ -273,6 +273,40 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheRingBufferKeepsItsSizeAfterABurstAndTheSelectionKeepsItsMessagesUnderAFilter()
+		{
+			Open();
+			for (int i = 1; i <= 70; i++)
+				Ui.Call(main, "ProcessSyslogMessage", main, EventArgs.Empty, "10.0.0.1", "10.0.0.1", "<10>m" + i, 0);
+			Ui.Call(main, "FillDataGrid");
+			Feed("10.0.0.1", "<10>m71");
+			Assert.Equal(60, Grid.Rows.Count);
+			Assert.Equal(new[] { "m71", "m12" }, new[] { Cell(0, "Message"), Cell(59, "Message") });
+
+			F<ToolStripComboBox>("cbPriority").SelectedItem = "Critical";
+			Grid.CurrentCell = Grid.Rows[1].Cells["Message"];
+			Feed("10.0.0.1", "<14>info");
+			Feed("10.0.0.1", "<14>info");
+			Assert.Equal(new[] { "m70" }, Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => Cell(r.Index, "Message")));
+		}
+
+		[Fact]
+		public void SortingByDateTimeOrNumberFollowsTimeAndNumberAndKeepsTheText()
+		{
+			Open();
+			int port = Start();
+			string[] aTimes = { "2026-01-01T10:00:00Z", "2026-01-01T14:00:00Z", "2026-01-01T09:00:00Z", "2025-12-31T10:00:00Z" };
+			for (int i = 1; i <= 10; i++)
+				Send(port, "<14>1 " + aTimes[Math.Min(i, 4) - 1] + " h a - - - m" + i);
+			Assert.True(Ui.WaitFor(() => Grid.Rows.Count == 10));
+			Grid.Sort(Grid.Columns["Num"], ListSortDirection.Ascending);
+			Assert.Equal(new object[] { "1", "2", "10" }, new[] { 0, 1, 9 }.Select(r => Grid.Rows[r].Cells["Num"].FormattedValue));
+			Grid.Sort(Grid.Columns["DateTime"], ListSortDirection.Ascending);
+			Assert.Equal(new[] { "m3", "m1", "m2" }, new[] { Cell(7, "Message"), Cell(8, "Message"), Cell(9, "Message") });
+			Assert.Equal(new DateTime(2026, 1, 1, 14, 0, 0).ToString(), Grid.Rows[9].Cells["DateTime"].FormattedValue);
+		}
+
+		[Fact]
 		public void CopySelectionPutsTabSeparatedRowsOnTheClipboard()
 		{
 			Open();

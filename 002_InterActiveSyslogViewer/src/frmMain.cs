@@ -731,7 +731,7 @@ namespace InterActiveSyslogViewer
 			int iSelectUpper = 0;
 			int iSelPos = 0;
 			// The selection is remembered as top and bottom indexes and shifted down afterwards by
-			// the batch size, since every inserted row pushes the existing rows down by one.
+			// the new rows the filter shows, since each of them pushes the shown rows down by one.
 			if (this.DGSyslogView.SelectedRows.Count >0 )
 			{
 				iSelectUpper = this.DGSyslogView.SelectedRows[0].Index;
@@ -760,20 +760,6 @@ namespace InterActiveSyslogViewer
 				// through ResetBindings in the finally block instead of once per row.
 				this.m_bsDataGrid.RaiseListChangedEvents = false;
 			
-				//Do ring buffer, new msgs in 0, oldest msgs at end get destroyed
-				if (Properties.Settings.Default.nMessageBufferSize > 0 &&
-					m_dtSyslogLines.Rows.Count + iCount > Properties.Settings.Default.nMessageBufferSize)
-				{
-					// Drops as many rows from the bottom as the batch holds, not just the
-					// overflow. With a size of 60, 58 rows and 5 new messages, 5 rows go and 58
-					// remain. A batch larger than the size is still inserted whole.
-					for (int i = 0; i < iCount; i++)
-					{
-						if (m_dtSyslogLines.Rows.Count > 0)
-							m_dtSyslogLines.Rows.RemoveAt(m_dtSyslogLines.Rows.Count - 1); //removes the "oldest" message from the bottom
-					}
-				}
-
 				for (int i = iCount -1; i >= 0; i--)
 				{
 					//Populate messages from bottom up for inserting at top
@@ -782,11 +768,9 @@ namespace InterActiveSyslogViewer
 					iRows += 1; //progress bar should operate on inserted, not processed
 					SyslogMsgDetails mySyslogDetails = (SyslogMsgDetails) aSyslogMsg[i];
 					myRow["Color"] = mySyslogDetails.clBackColor;
-					myRow["Num"] = mySyslogDetails.iSyslogCountNum.ToString();
+					myRow["Num"] = mySyslogDetails.iSyslogCountNum;
 					myRow["Read"] = false;
-					// The date is stored as text in the current culture, so filtering and sorting
-					// on it compare strings.
-					myRow["DateTime"] = mySyslogDetails.myDateTime.ToString();
+					myRow["DateTime"] = mySyslogDetails.myDateTime;
 					myRow["Facility"] = CMisc.GetSyslogFacilityString(
 						(SyslogFacilities) mySyslogDetails.iFacility);
 					myRow["Priority"] = CMisc.GetSyslogPriorityString(
@@ -834,7 +818,13 @@ namespace InterActiveSyslogViewer
 						CheckAndAddSource((string)myRow["Source"]);
 
 				}
-				
+				// The grid still holds the rows from before the batch.
+				iCount = m_dtSyslogLines.DefaultView.Count - DGSyslogView.Rows.Count;
+
+				//Do ring buffer, new msgs in 0, oldest msgs at end get destroyed
+				while (Properties.Settings.Default.nMessageBufferSize > 0 &&
+					m_dtSyslogLines.Rows.Count > Properties.Settings.Default.nMessageBufferSize)
+					m_dtSyslogLines.Rows.RemoveAt(m_dtSyslogLines.Rows.Count - 1); //removes the "oldest" message from the bottom
 			}
 			catch (Exception exp)
 			{
@@ -1975,8 +1965,7 @@ namespace InterActiveSyslogViewer
 				// and the repaint loop look up by string.
 				m_dtSyslogLines.Columns.Add("Color", typeof(System.Drawing.Color));
 				
-				// Num is text, so sorting the column puts "10" before "9".
-				m_dtSyslogLines.Columns.Add("Num", typeof(string));
+				m_dtSyslogLines.Columns.Add("Num", typeof(int));
 
 				m_dtSyslogLines.Columns.Add("Read", typeof(bool));  
 
@@ -1986,7 +1975,7 @@ namespace InterActiveSyslogViewer
 
 				m_dtSyslogLines.Columns.Add("Facility", typeof(string));
 
-				m_dtSyslogLines.Columns.Add("DateTime", typeof(string));
+				m_dtSyslogLines.Columns.Add("DateTime", typeof(System.DateTime));
 
 				m_dtSyslogLines.Columns.Add("Source", typeof(string));
 
