@@ -80,11 +80,11 @@ namespace Tests
 			return port;
 		}
 
-		static void Send(int port, string msg)
+		static void Send(int port, string msg, Encoding enc = null)
 		{
 			using (UdpClient u = new UdpClient())
 			{
-				byte[] b = Encoding.UTF8.GetBytes(msg);
+				byte[] b = (enc ?? Encoding.UTF8).GetBytes(msg);
 				u.Send(b, b.Length, "127.0.0.1", port);
 			}
 		}
@@ -191,24 +191,21 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ReceiverDecodesTheChosenEncodingAndAbortsOnAPortInUse()
+		public void EachStartDecodesTheEncodingShownAndAPortInUseAborts()
 		{
-			int port = nNextPort++;
-			S.CSyslogReceiver first = new S.CSyslogReceiver();
-			first.SetSyslogPort(port);
-			first.SetEncoding(2);
-			first.SetEncoding(0);
-			string got = null;
-			first.ProcessSyslogMessage += (s, e, ip, src, msg, n) => got = msg;
-			first.StartSyslogListener();
-			Assert.True(Ui.WaitFor(() => first.GetRunning()));
-			using (UdpClient u = new UdpClient())
-			{
-				byte[] b = Encoding.Unicode.GetBytes("<14>grüße");
-				u.Send(b, b.Length, "127.0.0.1", port);
-			}
-			Assert.True(Ui.WaitFor(() => got != null));
-			Assert.Equal("<14>grüße", got);
+			Open();
+			ToolStripComboBox enc = F<ToolStripComboBox>("cbEncoding");
+			enc.SelectedIndex = 2;
+			Send(Start(), "<14>grüße", Encoding.Unicode);
+			Assert.True(Ui.WaitFor(() => Grid.Rows.Count == 1));
+			Assert.Equal("grüße", Cell(0, "Message"));
+			Click("cmdStop_Click");
+			WaitIdle();
+			enc.SelectedIndex = 0;
+			int port = Start();
+			Send(port, "<14>grüße", Encoding.Default);
+			Assert.True(Ui.WaitFor(() => Grid.Rows.Count == 2));
+			Assert.Equal("grüße", Cell(0, "Message"));
 
 			S.CSyslogReceiver second = new S.CSyslogReceiver();
 			second.SetSyslogPort(port);
@@ -217,8 +214,18 @@ namespace Tests
 			second.StartSyslogListener();
 			Assert.True(Ui.WaitFor(() => reason != null));
 			Assert.False(second.GetRunning() || second.GetThreadBusy());
-			first.StopSyslogListener();
-			Assert.True(Ui.WaitFor(() => !first.GetThreadBusy()));
+		}
+
+		[Fact]
+		public void ParsingTakesStructuredDataWholeAndOnlyADigitAndASpaceAsAVersion()
+		{
+			Open();
+			Feed("10.0.0.1", "<165>1 2003-10-11T22:14:15.003Z mymachine evntslog - ID47 [exampleSDID@32473 iut=\"3\" eventSource=\"Application\" eventID=\"1011\"][x@1 a=\"b \\] c\"] An application event log entry");
+			Feed("10.0.0.1", "<13>2024-01-15T10:00:00+01:00 myhost app: hello");
+			Feed("10.0.0.1", "<189>45: *Mar  1 00:00:45: %SYS-5-CONFIG_I: Configured");
+			Assert.Equal(new[] { "45: *Mar  1 00:00:45: %SYS-5-CONFIG_I: Configured", "2024-01-15T10:00:00+01:00 myhost app: hello", "An application event log entry" },
+				new[] { Cell(0, "Message"), Cell(1, "Message"), Cell(2, "Message") });
+			Assert.Equal("mymachine", Cell(2, "Source"));
 		}
 
 		[Fact]

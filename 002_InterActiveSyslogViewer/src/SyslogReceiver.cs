@@ -124,12 +124,11 @@ namespace InterActiveSyslogViewer
 		public void SetEnableTcpListener(bool bEnable) { bEnableTcp = bEnable; }
 
 		/// <summary>
-		/// iIndex is the toolbar's encoding index; 0 keeps the current encoding.
+		/// iIndex is the toolbar's encoding index.
 		/// </summary>
 		public void SetEncoding(int iIndex)
 		{
-			if (iIndex > 0)
-				myEncoding = GetEncoding((EncodingType)iIndex);
+			myEncoding = GetEncoding((EncodingType)iIndex);
 		}
 
 		/// <summary>

@@ -628,8 +628,7 @@ namespace InterActiveSyslogViewer
 										out myNewSyslogMessage.szFinalMessage,
 										out myNewSyslogMessage.szSyslogMSGID ) )
 									{
-										// Structured data is read only after a MSGID was read,
-										// with the same single-token rule as the header fields. A
+										// Structured data is read only after a MSGID was read. A
 										// "-" gives an empty string.
 										extractRFC5424StructData(
 											myNewSyslogMessage.szFinalMessage,
@@ -924,9 +923,18 @@ namespace InterActiveSyslogViewer
 					DGSyslogView.Focus();
 			}
 		}
+		/// <summary>
+		/// Takes one or more [...] elements, whose quoted values may hold spaces and an escaped ],
+		/// and the space after them; a "-" goes as a header field does.
+		/// </summary>
 		private bool extractRFC5424StructData( string szMessage, out string szOut, out string szStructData )
 		{
-			return extractRFC5424Field( szMessage, out szOut, out szStructData );
+			System.Text.RegularExpressions.Match myMatch = System.Text.RegularExpressions.Regex.Match(szMessage, @"^((\[([^""\]]|""([^""\\]|\\.)*"")*\])+) ?");
+			if (!myMatch.Success)
+				return extractRFC5424Field( szMessage, out szOut, out szStructData );
+			szStructData = myMatch.Groups[1].Value;
+			szOut = szMessage.Substring(myMatch.Length);
+			return true;
 		}
 		private bool extractRFC5424MSGID( string szMessage, out string szOut, out string szMSGID )
 		{
@@ -987,20 +995,15 @@ namespace InterActiveSyslogViewer
 		/// <summary>
 		/// Reads a one-digit version right after the PRI. This is what tells an RFC 5424 message
 		/// apart from a BSD one, whose remainder starts with a month name. "1 2003-10-11T..." gives
-		/// 1 and "2003-10-11T...". At least two characters are needed, because the one after the
-		/// digit is read.
+		/// 1 and "2003-10-11T...". Only one digit followed by a space is a version.
 		/// </summary>
 		private bool extractRFC5424SyslogVersion(string szMessage,
 			out string szOut, out int iSyslogVersion )
         {
             iSyslogVersion = 0;
-            if (Int32.TryParse( szMessage[0].ToString(), out iSyslogVersion ))
+            if (szMessage.Length > 1 && szMessage[1] == ' ' && Int32.TryParse( szMessage[0].ToString(), out iSyslogVersion ))
             {
-				szOut = szMessage.Remove(0,1);
-				if (szOut[0] == ' ')
-				{
-					szOut = szOut.Remove(0,1);
-				}
+				szOut = szMessage.Remove(0,2);
                 return ( true );
             }
             szOut = szMessage;
@@ -1322,9 +1325,8 @@ namespace InterActiveSyslogViewer
 		#region toolbarstuff
 		/// <summary>
 		/// Port and encoding from the toolbar are applied only when starting. A port that does not
-		/// parse, such as an empty box, falls back to the saved port, and encoding index 0 leaves
-		/// the receiver's encoding as it is. Button states are left to TimerButtons, which polls
-		/// until the receiver thread is no longer busy.
+		/// parse, such as an empty box, falls back to the saved port. Button states are left to
+		/// TimerButtons, which polls until the receiver thread is no longer busy.
 		/// </summary>
 		private void cmdStart_Click(object sender, System.EventArgs e)
 		{
@@ -1335,8 +1337,7 @@ namespace InterActiveSyslogViewer
 					mySyslogReceiver.SetSyslogPort(PortNum);
 				else
 					mySyslogReceiver.SetSyslogPort(Properties.Settings.Default.nLastSyslogPort);
-				if (cbEncoding.SelectedIndex > 0)
-					mySyslogReceiver.SetEncoding(cbEncoding.SelectedIndex);
+				mySyslogReceiver.SetEncoding(cbEncoding.SelectedIndex);
 				mySyslogReceiver.SetEnableUdpListener(Properties.Settings.Default.nEnableUdpListener ==1);
 				mySyslogReceiver.SetEnableTcpListener(Properties.Settings.Default.nEnableTcpListener ==1);
 				mySyslogReceiver.StartSyslogListener();
