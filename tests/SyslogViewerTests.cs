@@ -327,7 +327,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ExportWritesCsvAndTxtWithRealSourceAndEachByteOrderMark()
+		public void CopyAndExportGiveEveryLineTheRealSourceFieldAndEachEncodingItsByteOrderMark()
 		{
 			Settings.Default.nResolveRealSource = 1;
 			Open();
@@ -335,6 +335,8 @@ namespace Tests
 			Feed("10.0.0.1", "<34>Oct 11 22:14:15 gw app RealSource:\"10.1.2.3\" m");
 			Feed("10.0.0.1", "<14>Oct 11 22:14:15 gw2 plain");
 			SelectAll();
+			Click("cmdCopySel_Click");
+			Assert.Contains("Info\tuser\t" + szDate + "\tgw2\t\tplain\r\n", Clipboard.GetText());
 			string csv = (string)Ui.Call(main, "GetSelectionString", 2, Grid.SelectedRows);
 			Assert.StartsWith("Priority, Facility, Date and Time, Source, RealSource, Message\r\n", csv);
 			Assert.Contains("Critical, auth, " + szDate + ", gw, 10.1.2.3, \"app  m\"\r\n", csv);
@@ -348,6 +350,7 @@ namespace Tests
 				Tuple.Create(S.EncodingType.UnicodeBig, new byte[] { 0xFE, 0xFF, 0x00, 0xE4 }),
 				Tuple.Create(S.EncodingType.UnicodeLittle, new byte[] { 0xFF, 0xFE, 0xE4, 0x00 }),
 				Tuple.Create(S.EncodingType.UTF8WithPreamble, new byte[] { 0xEF, 0xBB, 0xBF, 0xC3, 0xA4 }),
+				Tuple.Create(S.EncodingType.UTF8, new byte[] { 0xC3, 0xA4 }),
 				Tuple.Create(S.EncodingType.Ansi, Encoding.Default.GetBytes("ä")) };
 			foreach (var e in expected)
 			{

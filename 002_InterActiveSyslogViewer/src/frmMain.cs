@@ -1604,8 +1604,8 @@ namespace InterActiveSyslogViewer
 			}
 		}
 		/// <summary>
-		/// Copies rows tab-separated with CRLF, in SelectedRows order. RealSource is added only for
-		/// rows that have one, so lines can differ in field count.
+		/// Copies rows tab-separated with CRLF, in SelectedRows order. RealSource is added, empty
+		/// where there is none, when nResolveRealSource is 1, as in the text export.
 		/// </summary>
 		private void cmdCopySel_Click(object sender, System.EventArgs e)
 		{
@@ -1615,7 +1615,7 @@ namespace InterActiveSyslogViewer
 				foreach (DataGridViewRow myRow in DGSyslogView.SelectedRows)
 				{
 					string szRealSource = "";
-					if (myRow.Cells["RealSource"].Value != null && myRow.Cells["RealSource"].Value.ToString().Length > 0)
+					if (Properties.Settings.Default.nResolveRealSource == 1)
 						szRealSource = myRow.Cells["RealSource"].Value.ToString() + "\t";
 					szOut +=  myRow.Cells["Priority"].Value.ToString() + "\t" + myRow.Cells["Facility"].Value.ToString() + "\t" + myRow.Cells["DateTime"].Value.ToString() + "\t" + myRow.Cells["Source"].Value.ToString() +"\t" + szRealSource + myRow.Cells["Message"].Value.ToString() + "\r\n"; 
 				}
@@ -1672,9 +1672,10 @@ namespace InterActiveSyslogViewer
 			return szOut;
 		}
 		/// <summary>
-		/// Encoding.GetBytes never emits a byte order mark, so each branch writes the mark to the
-		/// stream before the body, where it has to be the first bytes of the file. UTF-16 big
-		/// endian starts with FE FF, little endian with FF FE, and UTF-8 with EF BB BF.
+		/// Encoding.GetBytes never emits a byte order mark, so each branch that needs one writes it
+		/// to the stream before the body, where it has to be the first bytes of the file. UTF-16
+		/// big endian starts with FE FF, little endian with FF FE, UTF-8 with preamble with EF BB
+		/// BF, and plain UTF-8 has none.
 		/// </summary>
 		private void SaveToExportFile(EncodingType myEncoding, string szOutString, System.IO.FileStream myfs)
 		{
@@ -1701,11 +1702,6 @@ namespace InterActiveSyslogViewer
 			else if (myEncoding == EncodingType.UTF8)
 			{
 				bOutbuffer = new System.Text.UTF8Encoding(true).GetBytes(szOutString);
-				byte[] bPreamble = new byte[3]; //need to set the UTF8 extra bits manually
-				bPreamble[0] = 0xEF;
-				bPreamble[1] = 0xBB;
-				bPreamble[2] = 0xBF;
-				myfs.Write(bPreamble, 0, bPreamble.Length);
 			}
 			else if (myEncoding == EncodingType.UTF8WithPreamble)
 			{
