@@ -133,7 +133,7 @@ namespace Tests
 			Assert.True(bAsked);
 			Assert.Same(myShown, Grid.DataSource);
 			Assert.Equal(2, Grid.Rows.Count);
-			Assert.Equal("0", Records);
+			Assert.Equal("2", Records);
 
 			Answer(DialogResult.Yes);
 			Refresh("10001");
@@ -158,7 +158,7 @@ namespace Tests
 			Answer(DialogResult.No);
 			Refresh("0");
 			Assert.True(bAsked);
-			Assert.Equal("0", Records);
+			Assert.Equal("3", Records);
 		}
 
 		[Fact]

@@ -2195,9 +2195,12 @@ namespace InterActiveSyslogViewer
 					{
 						myOverride = CMisc.MyMessageBox(this, this.myResources.GetString("szManyRecordsWarning"), this.myResources.GetString("szManyRecordsWarningFull") + "\r\n\r\n" + this.myResources.GetString("szManyRecordsWarningFull2"), true, "nShowManyRecordsWarning", MessageBoxIcon.Question, MoreModes.None, "", "", MessageBoxButtons.YesNo);
 					}
-					// Returning here still runs the finally block, which shows 0 records.
+					// Returning here keeps the grid, and the finally block shows its row count.
 					if (myOverride != DialogResult.OK)
+					{
+						iRecords = DGDatabaseView.Rows.Count;
 						return;
+					}
 				}
 				this.Cursor = Cursors.WaitCursor;
 				myConn.Open();
