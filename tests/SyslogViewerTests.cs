@@ -284,17 +284,19 @@ namespace Tests
 		{
 			Open();
 			for (int i = 1; i <= 70; i++)
-				Ui.Call(main, "ProcessSyslogMessage", main, EventArgs.Empty, "10.0.0.1", "10.0.0.1", "<10>m" + i, 0);
+				Ui.Call(main, "ProcessSyslogMessage", main, EventArgs.Empty, "10.0.0.1", "10.0.0.1", (i % 10 == 0 ? "<10>m" : "<14>m") + i, 0);
 			Ui.Call(main, "FillDataGrid");
-			Feed("10.0.0.1", "<10>m71");
+			Feed("10.0.0.1", "<14>m71");
 			Assert.Equal(60, Grid.Rows.Count);
 			Assert.Equal(new[] { "m71", "m12" }, new[] { Cell(0, "Message"), Cell(59, "Message") });
 
+			// Scrolled down before the filter leaves fewer rows than that.
+			Grid.FirstDisplayedScrollingRowIndex = 59;
 			F<ToolStripComboBox>("cbPriority").SelectedItem = "Critical";
 			Grid.CurrentCell = Grid.Rows[1].Cells["Message"];
 			Feed("10.0.0.1", "<14>info");
 			Feed("10.0.0.1", "<14>info");
-			Assert.Equal(new[] { "m70" }, Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => Cell(r.Index, "Message")));
+			Assert.Equal(new[] { "m60" }, Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => Cell(r.Index, "Message")));
 		}
 
 		[Fact]

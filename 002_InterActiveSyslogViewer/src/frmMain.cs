@@ -895,8 +895,9 @@ namespace InterActiveSyslogViewer
 						iSelectUpper = iSelectUpper + iCount;
 						iSelectLower = iSelectLower + iCount;
 
-						//Make sure the selected row is still visible
-						if (!DGSyslogView.Rows[iSelPos].Cells[1].Displayed)
+						// Make sure the selected row is still visible. Mono keeps the scroll position
+						// from before a filter that left fewer rows.
+						if (iSelPos >= DGSyslogView.Rows.Count || !DGSyslogView.Rows[iSelPos].Cells[1].Displayed)
 							iSelPos = iSelectUpper;
 						if (iSelectUpper > 0)
 							iSelPos++;
