@@ -2,6 +2,7 @@ extern alias syslog;
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
@@ -302,17 +303,26 @@ namespace Tests
 		[Fact]
 		public void SortingByDateTimeOrNumberFollowsTimeAndNumberAndKeepsTheText()
 		{
-			Open();
-			int port = Start();
-			string[] aTimes = { "2026-01-01T10:00:00Z", "2026-01-01T14:00:00Z", "2026-01-01T09:00:00Z", "2025-12-31T10:00:00Z" };
-			for (int i = 1; i <= 10; i++)
-				Send(port, "<14>1 " + aTimes[Math.Min(i, 4) - 1] + " h a - - - m" + i);
-			Assert.True(Ui.WaitFor(() => Grid.Rows.Count == 10));
-			Grid.Sort(Grid.Columns["Num"], ListSortDirection.Ascending);
-			Assert.Equal(new object[] { "1", "2", "10" }, new[] { 0, 1, 9 }.Select(r => Grid.Rows[r].Cells["Num"].FormattedValue));
-			Grid.Sort(Grid.Columns["DateTime"], ListSortDirection.Ascending);
-			Assert.Equal(new[] { "m3", "m1", "m2" }, new[] { Cell(7, "Message"), Cell(8, "Message"), Cell(9, "Message") });
-			Assert.Equal(new DateTime(2026, 1, 1, 14, 0, 0).ToString(), Grid.Rows[9].Cells["DateTime"].FormattedValue);
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			try
+			{
+				Open();
+				int port = Start();
+				string[] aTimes = { "2026-01-01T10:00:00Z", "2026-01-01T14:00:00Z", "2026-01-01T09:00:00Z", "2025-12-31T10:00:00Z" };
+				for (int i = 1; i <= 10; i++)
+					Send(port, "<14>1 " + aTimes[Math.Min(i, 4) - 1] + " h a - - - m" + i);
+				Assert.True(Ui.WaitFor(() => Grid.Rows.Count == 10));
+				Grid.Sort(Grid.Columns["Num"], ListSortDirection.Ascending);
+				Assert.Equal(new object[] { "1", "2", "10" }, new[] { 0, 1, 9 }.Select(r => Grid.Rows[r].Cells["Num"].FormattedValue));
+				Grid.Sort(Grid.Columns["DateTime"], ListSortDirection.Ascending);
+				Assert.Equal(new[] { "m3", "m1", "m2" }, new[] { Cell(7, "Message"), Cell(8, "Message"), Cell(9, "Message") });
+				Assert.Equal("1/1/2026 2:00:00 PM", Grid.Rows[9].Cells["DateTime"].FormattedValue);
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]

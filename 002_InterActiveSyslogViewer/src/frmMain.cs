@@ -2020,6 +2020,7 @@ namespace InterActiveSyslogViewer
 				DGSyslogView.Columns["DateTime"].FillWeight = 30;
 				DGSyslogView.Columns["DateTime"].Width = 120;
 				DGSyslogView.Columns["DateTime"].HeaderText = this.myResources.GetString("DateTime.HeaderText");
+				DGSyslogView.DefaultCellStyle.Format = "G"; // dates show as ToString() writes them for copy and export
 				
 				DGSyslogView.Columns["Source"].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
 				DGSyslogView.Columns["Source"].FillWeight = 20;
