@@ -2,6 +2,7 @@ extern alias syslog;
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
@@ -80,11 +81,11 @@ namespace Tests
 			return port;
 		}
 
-		static void Send(int port, string msg)
+		static void Send(int port, string msg, Encoding enc = null)
 		{
 			using (UdpClient u = new UdpClient())
 			{
-				byte[] b = Encoding.UTF8.GetBytes(msg);
+				byte[] b = (enc ?? Encoding.UTF8).GetBytes(msg);
 				u.Send(b, b.Length, "127.0.0.1", port);
 			}
 		}
@@ -191,24 +192,21 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ReceiverDecodesTheChosenEncodingAndAbortsOnAPortInUse()
+		public void EachStartDecodesTheEncodingShownAndAPortInUseAborts()
 		{
-			int port = nNextPort++;
-			S.CSyslogReceiver first = new S.CSyslogReceiver();
-			first.SetSyslogPort(port);
-			first.SetEncoding(2);
-			first.SetEncoding(0);
-			string got = null;
-			first.ProcessSyslogMessage += (s, e, ip, src, msg, n) => got = msg;
-			first.StartSyslogListener();
-			Assert.True(Ui.WaitFor(() => first.GetRunning()));
-			using (UdpClient u = new UdpClient())
-			{
-				byte[] b = Encoding.Unicode.GetBytes("<14>grüße");
-				u.Send(b, b.Length, "127.0.0.1", port);
-			}
-			Assert.True(Ui.WaitFor(() => got != null));
-			Assert.Equal("<14>grüße", got);
+			Open();
+			ToolStripComboBox enc = F<ToolStripComboBox>("cbEncoding");
+			enc.SelectedIndex = 2;
+			Send(Start(), "<14>grüße", Encoding.Unicode);
+			Assert.True(Ui.WaitFor(() => Grid.Rows.Count == 1));
+			Assert.Equal("grüße", Cell(0, "Message"));
+			Click("cmdStop_Click");
+			WaitIdle();
+			enc.SelectedIndex = 0;
+			int port = Start();
+			Send(port, "<14>grüße", Encoding.Default);
+			Assert.True(Ui.WaitFor(() => Grid.Rows.Count == 2));
+			Assert.Equal("grüße", Cell(0, "Message"));
 
 			S.CSyslogReceiver second = new S.CSyslogReceiver();
 			second.SetSyslogPort(port);
@@ -217,8 +215,18 @@ namespace Tests
 			second.StartSyslogListener();
 			Assert.True(Ui.WaitFor(() => reason != null));
 			Assert.False(second.GetRunning() || second.GetThreadBusy());
-			first.StopSyslogListener();
-			Assert.True(Ui.WaitFor(() => !first.GetThreadBusy()));
+		}
+
+		[Fact]
+		public void ParsingTakesStructuredDataWholeAndOnlyADigitAndASpaceAsAVersion()
+		{
+			Open();
+			Feed("10.0.0.1", "<165>1 2003-10-11T22:14:15.003Z mymachine evntslog - ID47 [exampleSDID@32473 iut=\"3\" eventSource=\"Application\" eventID=\"1011\"][x@1 a=\"b \\] c\"] An application event log entry");
+			Feed("10.0.0.1", "<13>2024-01-15T10:00:00+01:00 myhost app: hello");
+			Feed("10.0.0.1", "<189>45: *Mar  1 00:00:45: %SYS-5-CONFIG_I: Configured");
+			Assert.Equal(new[] { "45: *Mar  1 00:00:45: %SYS-5-CONFIG_I: Configured", "2024-01-15T10:00:00+01:00 myhost app: hello", "An application event log entry" },
+				new[] { Cell(0, "Message"), Cell(1, "Message"), Cell(2, "Message") });
+			Assert.Equal("mymachine", Cell(2, "Source"));
 		}
 
 		[Fact]
@@ -273,6 +281,51 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheRingBufferKeepsItsSizeAfterABurstAndTheSelectionKeepsItsMessagesUnderAFilter()
+		{
+			Open();
+			for (int i = 1; i <= 70; i++)
+				Ui.Call(main, "ProcessSyslogMessage", main, EventArgs.Empty, "10.0.0.1", "10.0.0.1", (i % 10 == 0 ? "<10>m" : "<14>m") + i, 0);
+			Ui.Call(main, "FillDataGrid");
+			Feed("10.0.0.1", "<14>m71");
+			Assert.Equal(60, Grid.Rows.Count);
+			Assert.Equal(new[] { "m71", "m12" }, new[] { Cell(0, "Message"), Cell(59, "Message") });
+
+			// Scrolled down before the filter leaves fewer rows than that.
+			Grid.FirstDisplayedScrollingRowIndex = 59;
+			F<ToolStripComboBox>("cbPriority").SelectedItem = "Critical";
+			Grid.CurrentCell = Grid.Rows[1].Cells["Message"];
+			Feed("10.0.0.1", "<14>info");
+			Feed("10.0.0.1", "<14>info");
+			Assert.Equal(new[] { "m60" }, Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => Cell(r.Index, "Message")));
+		}
+
+		[Fact]
+		public void SortingByDateTimeOrNumberFollowsTimeAndNumberAndKeepsTheText()
+		{
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			try
+			{
+				Open();
+				int port = Start();
+				string[] aTimes = { "2026-01-01T10:00:00Z", "2026-01-01T14:00:00Z", "2026-01-01T09:00:00Z", "2025-12-31T10:00:00Z" };
+				for (int i = 1; i <= 10; i++)
+					Send(port, "<14>1 " + aTimes[Math.Min(i, 4) - 1] + " h a - - - m" + i);
+				Assert.True(Ui.WaitFor(() => Grid.Rows.Count == 10));
+				Grid.Sort(Grid.Columns["Num"], ListSortDirection.Ascending);
+				Assert.Equal(new object[] { "1", "2", "10" }, new[] { 0, 1, 9 }.Select(r => Grid.Rows[r].Cells["Num"].FormattedValue));
+				Grid.Sort(Grid.Columns["DateTime"], ListSortDirection.Ascending);
+				Assert.Equal(new[] { "m3", "m1", "m2" }, new[] { Cell(7, "Message"), Cell(8, "Message"), Cell(9, "Message") });
+				Assert.Equal("1/1/2026 2:00:00 PM", Grid.Rows[9].Cells["DateTime"].FormattedValue);
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
+		}
+
+		[Fact]
 		public void CopySelectionPutsTabSeparatedRowsOnTheClipboard()
 		{
 			Open();
@@ -286,7 +339,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ExportWritesCsvAndTxtWithRealSourceAndEachByteOrderMark()
+		public void CopyAndExportGiveEveryLineTheRealSourceFieldAndEachEncodingItsByteOrderMark()
 		{
 			Settings.Default.nResolveRealSource = 1;
 			Open();
@@ -294,6 +347,8 @@ namespace Tests
 			Feed("10.0.0.1", "<34>Oct 11 22:14:15 gw app RealSource:\"10.1.2.3\" m");
 			Feed("10.0.0.1", "<14>Oct 11 22:14:15 gw2 plain");
 			SelectAll();
+			Click("cmdCopySel_Click");
+			Assert.Contains("Info\tuser\t" + szDate + "\tgw2\t\tplain\r\n", Clipboard.GetText());
 			string csv = (string)Ui.Call(main, "GetSelectionString", 2, Grid.SelectedRows);
 			Assert.StartsWith("Priority, Facility, Date and Time, Source, RealSource, Message\r\n", csv);
 			Assert.Contains("Critical, auth, " + szDate + ", gw, 10.1.2.3, \"app  m\"\r\n", csv);
@@ -307,6 +362,7 @@ namespace Tests
 				Tuple.Create(S.EncodingType.UnicodeBig, new byte[] { 0xFE, 0xFF, 0x00, 0xE4 }),
 				Tuple.Create(S.EncodingType.UnicodeLittle, new byte[] { 0xFF, 0xFE, 0xE4, 0x00 }),
 				Tuple.Create(S.EncodingType.UTF8WithPreamble, new byte[] { 0xEF, 0xBB, 0xBF, 0xC3, 0xA4 }),
+				Tuple.Create(S.EncodingType.UTF8, new byte[] { 0xC3, 0xA4 }),
 				Tuple.Create(S.EncodingType.Ansi, Encoding.Default.GetBytes("ä")) };
 			foreach (var e in expected)
 			{

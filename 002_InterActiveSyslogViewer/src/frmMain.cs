@@ -628,8 +628,7 @@ namespace InterActiveSyslogViewer
 										out myNewSyslogMessage.szFinalMessage,
 										out myNewSyslogMessage.szSyslogMSGID ) )
 									{
-										// Structured data is read only after a MSGID was read,
-										// with the same single-token rule as the header fields. A
+										// Structured data is read only after a MSGID was read. A
 										// "-" gives an empty string.
 										extractRFC5424StructData(
 											myNewSyslogMessage.szFinalMessage,
@@ -731,7 +730,7 @@ namespace InterActiveSyslogViewer
 			int iSelectUpper = 0;
 			int iSelPos = 0;
 			// The selection is remembered as top and bottom indexes and shifted down afterwards by
-			// the batch size, since every inserted row pushes the existing rows down by one.
+			// the new rows the filter shows, since each of them pushes the shown rows down by one.
 			if (this.DGSyslogView.SelectedRows.Count >0 )
 			{
 				iSelectUpper = this.DGSyslogView.SelectedRows[0].Index;
@@ -760,20 +759,6 @@ namespace InterActiveSyslogViewer
 				// through ResetBindings in the finally block instead of once per row.
 				this.m_bsDataGrid.RaiseListChangedEvents = false;
 			
-				//Do ring buffer, new msgs in 0, oldest msgs at end get destroyed
-				if (Properties.Settings.Default.nMessageBufferSize > 0 &&
-					m_dtSyslogLines.Rows.Count + iCount > Properties.Settings.Default.nMessageBufferSize)
-				{
-					// Drops as many rows from the bottom as the batch holds, not just the
-					// overflow. With a size of 60, 58 rows and 5 new messages, 5 rows go and 58
-					// remain. A batch larger than the size is still inserted whole.
-					for (int i = 0; i < iCount; i++)
-					{
-						if (m_dtSyslogLines.Rows.Count > 0)
-							m_dtSyslogLines.Rows.RemoveAt(m_dtSyslogLines.Rows.Count - 1); //removes the "oldest" message from the bottom
-					}
-				}
-
 				for (int i = iCount -1; i >= 0; i--)
 				{
 					//Populate messages from bottom up for inserting at top
@@ -782,11 +767,9 @@ namespace InterActiveSyslogViewer
 					iRows += 1; //progress bar should operate on inserted, not processed
 					SyslogMsgDetails mySyslogDetails = (SyslogMsgDetails) aSyslogMsg[i];
 					myRow["Color"] = mySyslogDetails.clBackColor;
-					myRow["Num"] = mySyslogDetails.iSyslogCountNum.ToString();
+					myRow["Num"] = mySyslogDetails.iSyslogCountNum;
 					myRow["Read"] = false;
-					// The date is stored as text in the current culture, so filtering and sorting
-					// on it compare strings.
-					myRow["DateTime"] = mySyslogDetails.myDateTime.ToString();
+					myRow["DateTime"] = mySyslogDetails.myDateTime;
 					myRow["Facility"] = CMisc.GetSyslogFacilityString(
 						(SyslogFacilities) mySyslogDetails.iFacility);
 					myRow["Priority"] = CMisc.GetSyslogPriorityString(
@@ -834,7 +817,13 @@ namespace InterActiveSyslogViewer
 						CheckAndAddSource((string)myRow["Source"]);
 
 				}
-				
+				// The grid still holds the rows from before the batch.
+				iCount = m_dtSyslogLines.DefaultView.Count - DGSyslogView.Rows.Count;
+
+				//Do ring buffer, new msgs in 0, oldest msgs at end get destroyed
+				while (Properties.Settings.Default.nMessageBufferSize > 0 &&
+					m_dtSyslogLines.Rows.Count > Properties.Settings.Default.nMessageBufferSize)
+					m_dtSyslogLines.Rows.RemoveAt(m_dtSyslogLines.Rows.Count - 1); //removes the "oldest" message from the bottom
 			}
 			catch (Exception exp)
 			{
@@ -906,8 +895,9 @@ namespace InterActiveSyslogViewer
 						iSelectUpper = iSelectUpper + iCount;
 						iSelectLower = iSelectLower + iCount;
 
-						//Make sure the selected row is still visible
-						if (!DGSyslogView.Rows[iSelPos].Cells[1].Displayed)
+						// Make sure the selected row is still visible. Mono keeps the scroll position
+						// from before a filter that left fewer rows.
+						if (iSelPos >= DGSyslogView.Rows.Count || !DGSyslogView.Rows[iSelPos].Cells[1].Displayed)
 							iSelPos = iSelectUpper;
 						if (iSelectUpper > 0)
 							iSelPos++;
@@ -934,9 +924,18 @@ namespace InterActiveSyslogViewer
 					DGSyslogView.Focus();
 			}
 		}
+		/// <summary>
+		/// Takes one or more [...] elements, whose quoted values may hold spaces and an escaped ],
+		/// and the space after them; a "-" goes as a header field does.
+		/// </summary>
 		private bool extractRFC5424StructData( string szMessage, out string szOut, out string szStructData )
 		{
-			return extractRFC5424Field( szMessage, out szOut, out szStructData );
+			System.Text.RegularExpressions.Match myMatch = System.Text.RegularExpressions.Regex.Match(szMessage, @"^((\[([^""\]]|""([^""\\]|\\.)*"")*\])+) ?");
+			if (!myMatch.Success)
+				return extractRFC5424Field( szMessage, out szOut, out szStructData );
+			szStructData = myMatch.Groups[1].Value;
+			szOut = szMessage.Substring(myMatch.Length);
+			return true;
 		}
 		private bool extractRFC5424MSGID( string szMessage, out string szOut, out string szMSGID )
 		{
@@ -997,20 +996,15 @@ namespace InterActiveSyslogViewer
 		/// <summary>
 		/// Reads a one-digit version right after the PRI. This is what tells an RFC 5424 message
 		/// apart from a BSD one, whose remainder starts with a month name. "1 2003-10-11T..." gives
-		/// 1 and "2003-10-11T...". At least two characters are needed, because the one after the
-		/// digit is read.
+		/// 1 and "2003-10-11T...". Only one digit followed by a space is a version.
 		/// </summary>
 		private bool extractRFC5424SyslogVersion(string szMessage,
 			out string szOut, out int iSyslogVersion )
         {
             iSyslogVersion = 0;
-            if (Int32.TryParse( szMessage[0].ToString(), out iSyslogVersion ))
+            if (szMessage.Length > 1 && szMessage[1] == ' ' && Int32.TryParse( szMessage[0].ToString(), out iSyslogVersion ))
             {
-				szOut = szMessage.Remove(0,1);
-				if (szOut[0] == ' ')
-				{
-					szOut = szOut.Remove(0,1);
-				}
+				szOut = szMessage.Remove(0,2);
                 return ( true );
             }
             szOut = szMessage;
@@ -1332,9 +1326,8 @@ namespace InterActiveSyslogViewer
 		#region toolbarstuff
 		/// <summary>
 		/// Port and encoding from the toolbar are applied only when starting. A port that does not
-		/// parse, such as an empty box, falls back to the saved port, and encoding index 0 leaves
-		/// the receiver's encoding as it is. Button states are left to TimerButtons, which polls
-		/// until the receiver thread is no longer busy.
+		/// parse, such as an empty box, falls back to the saved port. Button states are left to
+		/// TimerButtons, which polls until the receiver thread is no longer busy.
 		/// </summary>
 		private void cmdStart_Click(object sender, System.EventArgs e)
 		{
@@ -1345,8 +1338,7 @@ namespace InterActiveSyslogViewer
 					mySyslogReceiver.SetSyslogPort(PortNum);
 				else
 					mySyslogReceiver.SetSyslogPort(Properties.Settings.Default.nLastSyslogPort);
-				if (cbEncoding.SelectedIndex > 0)
-					mySyslogReceiver.SetEncoding(cbEncoding.SelectedIndex);
+				mySyslogReceiver.SetEncoding(cbEncoding.SelectedIndex);
 				mySyslogReceiver.SetEnableUdpListener(Properties.Settings.Default.nEnableUdpListener ==1);
 				mySyslogReceiver.SetEnableTcpListener(Properties.Settings.Default.nEnableTcpListener ==1);
 				mySyslogReceiver.StartSyslogListener();
@@ -1613,8 +1605,8 @@ namespace InterActiveSyslogViewer
 			}
 		}
 		/// <summary>
-		/// Copies rows tab-separated with CRLF, in SelectedRows order. RealSource is added only for
-		/// rows that have one, so lines can differ in field count.
+		/// Copies rows tab-separated with CRLF, in SelectedRows order. RealSource is added, empty
+		/// where there is none, when nResolveRealSource is 1, as in the text export.
 		/// </summary>
 		private void cmdCopySel_Click(object sender, System.EventArgs e)
 		{
@@ -1624,7 +1616,7 @@ namespace InterActiveSyslogViewer
 				foreach (DataGridViewRow myRow in DGSyslogView.SelectedRows)
 				{
 					string szRealSource = "";
-					if (myRow.Cells["RealSource"].Value != null && myRow.Cells["RealSource"].Value.ToString().Length > 0)
+					if (Properties.Settings.Default.nResolveRealSource == 1)
 						szRealSource = myRow.Cells["RealSource"].Value.ToString() + "\t";
 					szOut +=  myRow.Cells["Priority"].Value.ToString() + "\t" + myRow.Cells["Facility"].Value.ToString() + "\t" + myRow.Cells["DateTime"].Value.ToString() + "\t" + myRow.Cells["Source"].Value.ToString() +"\t" + szRealSource + myRow.Cells["Message"].Value.ToString() + "\r\n"; 
 				}
@@ -1681,9 +1673,10 @@ namespace InterActiveSyslogViewer
 			return szOut;
 		}
 		/// <summary>
-		/// Encoding.GetBytes never emits a byte order mark, so each branch writes the mark to the
-		/// stream before the body, where it has to be the first bytes of the file. UTF-16 big
-		/// endian starts with FE FF, little endian with FF FE, and UTF-8 with EF BB BF.
+		/// Encoding.GetBytes never emits a byte order mark, so each branch that needs one writes it
+		/// to the stream before the body, where it has to be the first bytes of the file. UTF-16
+		/// big endian starts with FE FF, little endian with FF FE, UTF-8 with preamble with EF BB
+		/// BF, and plain UTF-8 has none.
 		/// </summary>
 		private void SaveToExportFile(EncodingType myEncoding, string szOutString, System.IO.FileStream myfs)
 		{
@@ -1710,11 +1703,6 @@ namespace InterActiveSyslogViewer
 			else if (myEncoding == EncodingType.UTF8)
 			{
 				bOutbuffer = new System.Text.UTF8Encoding(true).GetBytes(szOutString);
-				byte[] bPreamble = new byte[3]; //need to set the UTF8 extra bits manually
-				bPreamble[0] = 0xEF;
-				bPreamble[1] = 0xBB;
-				bPreamble[2] = 0xBF;
-				myfs.Write(bPreamble, 0, bPreamble.Length);
 			}
 			else if (myEncoding == EncodingType.UTF8WithPreamble)
 			{
@@ -1975,8 +1963,7 @@ namespace InterActiveSyslogViewer
 				// and the repaint loop look up by string.
 				m_dtSyslogLines.Columns.Add("Color", typeof(System.Drawing.Color));
 				
-				// Num is text, so sorting the column puts "10" before "9".
-				m_dtSyslogLines.Columns.Add("Num", typeof(string));
+				m_dtSyslogLines.Columns.Add("Num", typeof(int));
 
 				m_dtSyslogLines.Columns.Add("Read", typeof(bool));  
 
@@ -1986,7 +1973,7 @@ namespace InterActiveSyslogViewer
 
 				m_dtSyslogLines.Columns.Add("Facility", typeof(string));
 
-				m_dtSyslogLines.Columns.Add("DateTime", typeof(string));
+				m_dtSyslogLines.Columns.Add("DateTime", typeof(System.DateTime));
 
 				m_dtSyslogLines.Columns.Add("Source", typeof(string));
 
@@ -2033,6 +2020,7 @@ namespace InterActiveSyslogViewer
 				DGSyslogView.Columns["DateTime"].FillWeight = 30;
 				DGSyslogView.Columns["DateTime"].Width = 120;
 				DGSyslogView.Columns["DateTime"].HeaderText = this.myResources.GetString("DateTime.HeaderText");
+				DGSyslogView.DefaultCellStyle.Format = "G"; // dates show as ToString() writes them for copy and export
 				
 				DGSyslogView.Columns["Source"].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
 				DGSyslogView.Columns["Source"].FillWeight = 20;
@@ -2209,9 +2197,12 @@ namespace InterActiveSyslogViewer
 					{
 						myOverride = CMisc.MyMessageBox(this, this.myResources.GetString("szManyRecordsWarning"), this.myResources.GetString("szManyRecordsWarningFull") + "\r\n\r\n" + this.myResources.GetString("szManyRecordsWarningFull2"), true, "nShowManyRecordsWarning", MessageBoxIcon.Question, MoreModes.None, "", "", MessageBoxButtons.YesNo);
 					}
-					// Returning here still runs the finally block, which shows 0 records.
+					// Returning here keeps the grid, and the finally block shows its row count.
 					if (myOverride != DialogResult.OK)
+					{
+						iRecords = DGDatabaseView.Rows.Count;
 						return;
+					}
 				}
 				this.Cursor = Cursors.WaitCursor;
 				myConn.Open();
