@@ -489,15 +489,6 @@ namespace Tests
             Ui.Click(options, "cmdSave_Click");
         }
 
-        /// <summary>
-        /// Selects the first rule and ticks bold for it.
-        /// </summary>
-        static void MakeFirstRuleBold(frmOptions options)
-        {
-            Ui.Field<DataGridView>(options, "gridHighlightingRules").Rows[0].Selected = true;
-            Ui.Field<CheckBox>(options, "checkBoxTextInBold").Checked = true;
-        }
-
         [Fact]
         public void SavingARuleSetGivesOptionsBackWithTheSetListed()
         {
@@ -511,41 +502,34 @@ namespace Tests
         }
 
         [Fact]
-        public void OptionsCancelKeepsTheRulesOfTheLastOk()
-        {
-            frmOptions options = new frmOptions();
-            AddRule(options, "ERROR");
-            Ui.Click(options, "cmdOK_Click");
-            options = new frmOptions();
-            MakeFirstRuleBold(options);
-            Ui.Click(options, "cmdCancel_Click");
-            Assert.False(((HighlightingRule)frmOptions.currentHighlightingRules.ruleList[0]).BoldFont);
-        }
-
-        [Fact]
-        public void ReopenedOptionsShowTheRulesInForceWithTheirSetSelected()
+        public void RuleGridChangesRulesOnlyOnOkAndShowsTheRulesInForceAndAsSaved()
         {
             frmOptions options = new frmOptions();
             AddRule(options, "ERROR");
             SaveAs(options, "errors");
-            MakeFirstRuleBold(options);
+            Ui.Field<DataGridView>(options, "gridHighlightingRules").Rows[0].Selected = true;
+            Ui.Field<CheckBox>(options, "checkBoxTextInBold").Checked = true;
             Ui.Click(options, "cmdOK_Click");
-            options = new frmOptions();
-            Assert.Equal("errors", Ui.Field<ComboBox>(options, "cbSavedRules").Text);
-            Assert.True(((HighlightingRule)Ui.Field<DataGridView>(options, "gridHighlightingRules").Rows[0].Tag).BoldFont);
-            options.Dispose();
-        }
 
-        [Fact]
-        public void SavingOverAnotherSetShowsWhatWasSaved()
-        {
-            HighlightingRuleCollection old = new HighlightingRuleCollection("errors");
-            old.ruleList.Add(new HighlightingRule { SearchString = "ERROR" });
-            old.Save();
-            frmOptions options = new frmOptions();
-            DataGridView grid = AddRule(options, "WARN");
+            // Reopened: the rules in force, with their set selected.
+            options = new frmOptions();
+            DataGridView grid = Ui.Field<DataGridView>(options, "gridHighlightingRules");
+            Assert.Equal("errors", Ui.Field<ComboBox>(options, "cbSavedRules").Text);
+            Assert.True(((HighlightingRule)grid.Rows[0].Tag).BoldFont);
+
+            // Cancel keeps the rules of the last OK.
+            grid.Rows[0].Selected = true;
+            Ui.Field<CheckBox>(options, "checkBoxTextInBold").Checked = false;
+            Ui.Click(options, "cmdCancel_Click");
+            Assert.True(((HighlightingRule)frmOptions.currentHighlightingRules.ruleList[0]).BoldFont);
+
+            // Saved over another set, its entry holds what was saved.
+            options = new frmOptions();
+            grid = AddRule(options, "WARN");
+            SaveAs(options, "warns");
             SaveAs(options, "errors", () => Ui.WhenShown(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = DialogResult.Yes));
-            Assert.Equal("WARN", grid.Rows[0].Cells[1].Value);
+            Assert.Equal("errors", Ui.Field<ComboBox>(options, "cbSavedRules").Text);
+            Assert.Equal("WARN", grid.Rows[1].Cells[1].Value);
             options.Dispose();
         }
     }
