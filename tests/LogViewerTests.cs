@@ -225,8 +225,10 @@ namespace Tests
             string first = box.Lines[0];
             Ui.WhenShown(f => f is CancelSearchBox, f => Ui.Click(f, "cmdCancel_Click"));
             browser.FindRequest("target", true, false);
-            Assert.True(Ui.WaitFor(() => !frmMain.currently_searching));
             Assert.Equal(first, box.Lines[0]);
+            // Started at once, before the cancelled search ends, it still runs to its match.
+            browser.FindRequest("target", true, false);
+            Assert.Equal("target", box.SelectedText);
         }
 
         [Fact]
@@ -241,8 +243,19 @@ namespace Tests
             box.Select(5, 300);
             Key(box, Keys.Home | Keys.Control);
             Assert.Equal("line 0000", box.Lines[0]);
+            // At the end, dragged upward from the last line over five.
+            Key(box, Keys.End | Keys.Control);
+            Point low = box.GetPositionFromCharIndex(box.GetFirstCharIndexFromLine(box.Lines.Length - 2));
+            Point high = box.GetPositionFromCharIndex(box.GetFirstCharIndexFromLine(box.Lines.Length - 7));
+            Ui.Call(box, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, low.X + 2, low.Y + 2, 0));
+            box.Capture = true;
+            Ui.Call(box, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, high.X + 2, high.Y + 2, 0));
+            Ui.Call(box, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, high.X + 2, high.Y + 2, 0));
+            Assert.NotEqual(0, box.SelectionLength);
+            Key(box, Keys.Home | Keys.Control);
+            Assert.Equal("line 0000", box.Lines[0]);
 
-            // A count typed into the options stores -1: no entries are kept.
+            // Text that is not in the list of counts stores -1: no entries are kept.
             Telvizo.DalteTro.LogViewer.Properties.Settings.Default.RecentFileCount = -1;
             main.OpenFile(path);
             Assert.Empty(Telvizo.DalteTro.LogViewer.Properties.Settings.Default.RecentFiles);
@@ -363,10 +376,13 @@ namespace Tests
             frmOptions options = new frmOptions();
             Ui.Field<TextBox>(options, "txtTailBuffer").Text = "20";
             Ui.Field<ComboBox>(options, "cbRememberRecentOpenedFiles").SelectedIndex = 1;
+            // Typed, not picked: the text is in the list, but nothing is selected.
+            Ui.Field<TextBox>(Ui.Field<ComboBox>(options, "cbRememberRecentTailedFiles"), "textbox_ctrl").Text = "3";
             Ui.Click(options, "cmdOK_Click");
             Telvizo.DalteTro.LogViewer.Properties.Settings.Default.Reload();
             Assert.Equal(20, Telvizo.DalteTro.LogViewer.Properties.Settings.Default.TailBuffer);
             Assert.Equal(1, Telvizo.DalteTro.LogViewer.Properties.Settings.Default.RecentFileCount);
+            Assert.Equal(3, Telvizo.DalteTro.LogViewer.Properties.Settings.Default.RecentTailCount);
 
             string path = Path.Combine(dir, "g.log");
             WriteLog(path, 200, "tail");

@@ -426,11 +426,16 @@ namespace Tests
 		[Fact]
 		public void UnlicensedCopyArmsTheFiveMinuteStopCapsTheBufferAndRefusesTheSixthSender()
 		{
+			// 0 means no limit, and is capped as a size above the limit is.
+			Settings.Default.nMessageBufferSize = 0;
 			Open();
 			Start();
 			Timer trial = F<Timer>("tTrialEnd");
 			Assert.True(trial.Enabled);
 			Assert.Equal(300000, trial.Interval);
+			Assert.Equal(60, Settings.Default.nMessageBufferSize);
+			Settings.Default.nMessageBufferSize = 100;
+			main.SetDataGridSettings();
 			Assert.Equal(60, Settings.Default.nMessageBufferSize);
 			for (int i = 1; i <= 6; i++)
 				Feed("10.0.0." + i, "<14>Oct 11 22:14:15 h m");

@@ -857,8 +857,9 @@ namespace Telvizo.DalteTro.LogViewer
 		/// <param name="readToEnd">only  correct when read a new file</param>
 		public void InitText(bool readToEnd) 
 		{
-			//Mono's Clear fails on a stale selection, as in GetNextLine
-			this.SelectionLength = 0;
+			//Mono's Clear fails on a stale selection, as in GetNextLine; an upward one only goes with
+			//its start moved
+			this.Select(0, 0);
 			this.Clear();
 			LineInfos.Clear();
 			while(GetNextLine()) 

@@ -218,6 +218,10 @@ namespace Telvizo.DalteTro.LogViewer
                     // Null once the completed handler has already run.
                     if (m_AsyncFindInFile != null)
                         m_AsyncFindInFile.CancelAsync();
+                    // The cancelled worker ends later by itself, and its completed handler then
+                    // leaves alone a search started meanwhile.
+                    m_AsyncFindInFile = null;
+                    frmMain.currently_searching = false;
                 }
 
                 // Mono leaves the focus elsewhere once the search box is gone.
@@ -239,6 +243,8 @@ namespace Telvizo.DalteTro.LogViewer
         private void m_AsyncFindInFile_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Runs on the UI thread, because the worker was started from it.
+            if (sender != m_AsyncFindInFile)
+                return;
             frmMain.currently_searching = false;
 
             CancelSearchBox.DisposeNow();

@@ -600,9 +600,10 @@ namespace Telvizo.DalteTro.LogViewer
         {
             Cursor cr = Cursor;
             Cursor = Cursors.WaitCursor;
-            // The combo boxes list 0 to 100 in order, so the index is the count itself.
-            Properties.Settings.Default.RecentFileCount = cbRememberRecentOpenedFiles.SelectedIndex;
-            Properties.Settings.Default.RecentTailCount = cbRememberRecentTailedFiles.SelectedIndex;
+            // The combo boxes list 0 to 100 in order, so the index of the text, picked or typed,
+            // is the count itself.
+            Properties.Settings.Default.RecentFileCount = cbRememberRecentOpenedFiles.FindStringExact(cbRememberRecentOpenedFiles.Text);
+            Properties.Settings.Default.RecentTailCount = cbRememberRecentTailedFiles.FindStringExact(cbRememberRecentTailedFiles.Text);
             // Throws if the box is empty. Digits-only input through MaxLength 6 otherwise keeps
             // the conversion in range.
             Properties.Settings.Default.TailBuffer = Convert.ToInt32(txtTailBuffer.Text);

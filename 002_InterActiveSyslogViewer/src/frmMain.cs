@@ -1908,7 +1908,7 @@ namespace InterActiveSyslogViewer
 			if (Properties.Settings.Default.nShowControlCharacters == 1)
 				DGSyslogView.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
 
-			if (!CLicense.bTrial && !CLicense.bLicensed && Properties.Settings.Default.nMessageBufferSize > 60)
+			if (!CLicense.bTrial && !CLicense.bLicensed && (Properties.Settings.Default.nMessageBufferSize > 60 || Properties.Settings.Default.nMessageBufferSize <= 0))
 			{
 				Properties.Settings.Default.nMessageBufferSize = 60; //limit ring buffer for trial version
 			}
