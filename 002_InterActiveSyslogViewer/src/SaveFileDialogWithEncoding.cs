@@ -26,15 +26,8 @@ namespace InterActiveSyslogViewer
 		public DialogResult ShowDialog()
 		{
 			string[] aFilter = Filter.Split('|');
-			using (Form myForm = new Form())
+			using (Form myForm = CMisc.NewDialogForm("Save as", new Size(440, 130)))
 			{
-				myForm.Text = "Save as";
-				myForm.FormBorderStyle = FormBorderStyle.FixedDialog;
-				myForm.MaximizeBox = false;
-				myForm.MinimizeBox = false;
-				myForm.ShowInTaskbar = false;
-				myForm.StartPosition = FormStartPosition.CenterParent;
-				myForm.ClientSize = new Size(440, 130);
 
 				TextBox txtFile = new TextBox();
 				ComboBox cbType = new ComboBox();
