@@ -74,6 +74,18 @@ namespace Tests
         }
 
         /// <summary>
+        /// Whether this process holds the file open.
+        /// </summary>
+        static bool IsOpen(string path)
+        {
+            ProcessStartInfo find = new ProcessStartInfo("find", "/proc/" + Process.GetCurrentProcess().Id + "/fd -lname " + path);
+            find.UseShellExecute = false;
+            find.RedirectStandardOutput = true;
+            using (Process p = Process.Start(find))
+                return p.StandardOutput.ReadToEnd().Length > 0;
+        }
+
+        /// <summary>
         /// Whether the last occurrence of the word is red and bold.
         /// </summary>
         static bool IsHighlighted(RichTextBox box, string word)
@@ -118,12 +130,17 @@ namespace Tests
             for (int i = 0; i < box.Lines.Length; i++)
                 Assert.Equal(offsets[first + i], box.GetLineInfo(i).line_offset);
 
-            box.SelectionStart = 0;
+            // The cursor keeps its column on the line read in above.
+            box.SelectionStart = 3;
             Key(box, Keys.Up);
             Assert.Equal("line " + (first - 1).ToString("D4"), box.Lines[0]);
+            Assert.Equal(3, box.SelectionStart);
 
             Key(box, Keys.Home | Keys.Control);
             Assert.Equal("line 0000", box.Lines[0]);
+
+            main.ActiveMdiChild.Close();
+            Assert.False(IsOpen(path));
         }
 
         [Fact]
@@ -135,6 +152,24 @@ namespace Tests
             Ui.Call(box, "WndProc", Message.Create(box.Handle, 0x0115, (IntPtr)3, IntPtr.Zero));
             Assert.NotEqual("line 0000", box.Lines[0]);
             Assert.True(box.ScrollVPos > 0);
+        }
+
+        [Fact]
+        public void ScrollBarScalesEachFileAnewAndScrollsPastTwoGigabytes()
+        {
+            AdvRichTextBox box = new AdvRichTextBox();
+            FileLineInfo moved = null;
+            box.LineHandler = (mi, fli) => { if (mi == MoveItem.ScrollMove) moved = fli; return null; };
+            // A tiny file, then a larger one in the same box: the scale starts anew.
+            box.SetScrollbarBasedOnFileSize(5);
+            box.SetScrollbarBasedOnFileSize(1 << 20);
+            Assert.Equal(1024, box.Scroll_Base_Factor);
+
+            box.SetScrollbarBasedOnFileSize(3L << 30);
+            box.ScrollVPos = 3000000;
+            Ui.Call(box, "WndProc", Message.Create(box.Handle, 0x0115, (IntPtr)1, IntPtr.Zero));
+            Assert.Equal(3000001L * 1024, moved.line_offset);
+            box.Dispose();
         }
 
         [Fact]
@@ -294,6 +329,9 @@ namespace Tests
                 Assert.True(Ui.WaitFor(() => box.Lines[box.Lines.Length - 1] == "appended " + i));
             }
             Assert.Equal(50, box.Lines.Length);
+
+            main.ActiveMdiChild.Close();
+            Assert.False(IsOpen(path));
         }
 
         [Fact]
@@ -383,6 +421,12 @@ namespace Tests
             Assert.Equal(20, Telvizo.DalteTro.LogViewer.Properties.Settings.Default.TailBuffer);
             Assert.Equal(1, Telvizo.DalteTro.LogViewer.Properties.Settings.Default.RecentFileCount);
             Assert.Equal(3, Telvizo.DalteTro.LogViewer.Properties.Settings.Default.RecentTailCount);
+
+            // An emptied buffer box keeps the buffer as it was.
+            options = new frmOptions();
+            Ui.Field<TextBox>(options, "txtTailBuffer").Text = "";
+            Ui.Click(options, "cmdOK_Click");
+            Assert.Equal(20, Telvizo.DalteTro.LogViewer.Properties.Settings.Default.TailBuffer);
 
             string path = Path.Combine(dir, "g.log");
             WriteLog(path, 200, "tail");

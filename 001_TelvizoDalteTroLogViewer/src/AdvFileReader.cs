@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.IO;
 using System.Collections;
+using System.ComponentModel;
 
 namespace Telvizo.DalteTro.LogViewer
 {
@@ -75,7 +76,7 @@ namespace Telvizo.DalteTro.LogViewer
          /// <returns></returns>
          public long Search(string searchStr,bool ignoreCase)
          {
-             return Search(searchStr, ignoreCase,false,null);             
+             return Search(searchStr, ignoreCase,false,null,null);             
          }
 
          /// <summary>
@@ -85,8 +86,9 @@ namespace Telvizo.DalteTro.LogViewer
          /// <param name="ignoreCase"></param>
          /// <param name="readUp">move up? readBeforeThisOnlyForSearchUp is needed!</param>
          /// <param name="readBeforeThisOnlyForSearchUp">the offset where the search starts before</param>
+         /// <param name="worker">the search stops unfound once it is cancelled; null for none</param>
          /// <returns></returns>
-         public long Search(string searchStr, bool ignoreCase,bool readUp,FileLineInfo readBeforeThisOnlyForSearchUp)
+         public long Search(string searchStr, bool ignoreCase,bool readUp,FileLineInfo readBeforeThisOnlyForSearchUp,BackgroundWorker worker)
          {
              FileLineInfo flf;
              long l = -1;
@@ -109,7 +111,7 @@ namespace Telvizo.DalteTro.LogViewer
                  flf = ReadNextLineFromFile();
              }
 
-             while (flf != null)
+             while (flf != null && (worker == null || !worker.CancellationPending))
              {
                  if (flf.line_content.IndexOf(searchStr, sc) > -1)
                  {
@@ -280,6 +282,14 @@ namespace Telvizo.DalteTro.LogViewer
              return ret;
          }
 
+         /// <summary>
+         /// Closes the file; no line is read after it.
+         /// </summary>
+         public void Close()
+         {
+             fs.Close();
+         }
+
          void Init(string file)
          {
              // File buffer size 1 leaves all buffering to the 8 KB block read below.
@@ -389,7 +399,13 @@ namespace Telvizo.DalteTro.LogViewer
                  
              }
              while (ReadNextBlock() > 0);
-                 
+
+             // A last line without a break that fills the last block ends the file as '\0' does.
+             if (builder.Length > 0)
+             {
+                 bEOF = true;
+                 return new FileLineInfo(offset - builder.Length, builder.ToString());
+             }
              return null;
          }
     }

@@ -123,7 +123,8 @@ namespace Telvizo.DalteTro.LogViewer
 					int wParam = 0;
 					try
 					{
-						wParam = (int)m.WParam;
+						//the low 32 bits alone: a 64-bit process may carry a negative delta above the int range
+						wParam = unchecked((int)m.WParam.ToInt64());
 					}
 					//catch if m.WParam is not scrollable message
 					catch
@@ -171,7 +172,7 @@ namespace Telvizo.DalteTro.LogViewer
 							// but we do another calculation to tell whether the thumb is at the end
 							// of the scroll bar. If so, we call move to end action
 							case ScrollEventType.SmallIncrement:
-								position = (this.ScrollVPos) * scoll_dividator + scoll_dividator;
+								position = (long)(this.ScrollVPos) * scoll_dividator + scoll_dividator;
 								if(position > file_size) 
 								{
 									lineHandler(MoveItem.End, null);
@@ -183,7 +184,7 @@ namespace Telvizo.DalteTro.LogViewer
 								break;
 							//page down
 							case ScrollEventType.LargeIncrement:
-								position = (this.ScrollVPos) * scoll_dividator + scoll_dividator * 2;
+								position = (long)(this.ScrollVPos) * scoll_dividator + scoll_dividator * 2;
 								if(position > file_size) 
 								{
 									lineHandler(MoveItem.End, null);
@@ -197,7 +198,7 @@ namespace Telvizo.DalteTro.LogViewer
 							// but we do another calculation to tell whether the thumb is at the beginning
 							// of the scroll bar. If so, we call move to home action
 							case ScrollEventType.SmallDecrement:
-								position = (this.ScrollVPos) * scoll_dividator - scoll_dividator;
+								position = (long)(this.ScrollVPos) * scoll_dividator - scoll_dividator;
 								if(position <= 0) 
 								{
 									lineHandler(MoveItem.Home, null);
@@ -209,7 +210,7 @@ namespace Telvizo.DalteTro.LogViewer
 								break;
 							//page up
 							case ScrollEventType.LargeDecrement:
-								position = (this.ScrollVPos) * scoll_dividator - scoll_dividator * 2;
+								position = (long)(this.ScrollVPos) * scoll_dividator - scoll_dividator * 2;
 								if(position <= 0) 
 								{
 									lineHandler(MoveItem.Home, null);
@@ -241,7 +242,8 @@ namespace Telvizo.DalteTro.LogViewer
 		{
 			file_size = size;
 			//we don't want scrollbar have too many steps, so I use  scoll_dividator
-			//1024 is the initial value
+			//1024 is the initial value, for each file again
+			scoll_dividator = 1024;
 			while (size/10 < scoll_dividator && scoll_dividator > 1) 
 			{
 				scoll_dividator = scoll_dividator/2; 
@@ -360,7 +362,7 @@ namespace Telvizo.DalteTro.LogViewer
 			{
 				Point pt = this.GetPositionFromCharIndex(this.SelectionStart);
 				pt.X = 0;
-				return this.SelectionStart - GetCharFromPosition(pt);
+				return this.SelectionStart - GetCharIndexFromPosition(pt);
 			}
 		}
 
@@ -734,11 +736,13 @@ namespace Telvizo.DalteTro.LogViewer
 				int pos = 0;
 				if(this.Lines.Length > 0) 
 				{
-					pos = this.SelectionStart - this.Lines[0].Length;
+					pos = this.SelectionStart + 1;
 				}
 				//the queue in lineHandler is maxed, we need to delete the first line to add to the last
 				if(this.Lines.Length + 1 > max_line_count) 
 				{
+					//the cursor goes back by the first line and its newline
+					pos -= this.Lines[0].Length + 1;
 					//set selection to the first line and replace it with empty string
 					//Mono keeps a stale selection after a removal until its length is reset
 					this.SelectionLength = 0;

@@ -49,6 +49,8 @@ namespace Telvizo.DalteTro.LogViewer
             newInputBox = new InputBox();
             newInputBox.Text = inputBoxText;
             newInputBox.textBox1.Text = defaultInputValue;
+            // Closed another way than OK or Cancel, the box gives the empty cancel value too.
+            strRet = string.Empty;
 
             // Blocks until OK or Cancel closes the form.
             newInputBox.ShowDialog();

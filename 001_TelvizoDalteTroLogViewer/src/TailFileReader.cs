@@ -22,6 +22,11 @@ namespace Telvizo.DalteTro.LogViewer
         /// StreamReader of the watched file. A StreamReader is required for easy acess.
         /// </summary>
         StreamReader sr = null;
+
+        /// <summary>
+        /// Watcher of the file's size, until Close.
+        /// </summary>
+        FileSystemWatcher watcher = null;
        
         /// <summary>
         /// The file name including the path.
@@ -72,7 +77,7 @@ namespace Telvizo.DalteTro.LogViewer
 
             try
             {
-                FileSystemWatcher watcher = new FileSystemWatcher();
+                watcher = new FileSystemWatcher();
 
                 string path = "";
                 string filter = "";
@@ -171,6 +176,15 @@ namespace Telvizo.DalteTro.LogViewer
         {
             // The reader continues where the last read stopped, so every new line is delivered.
             ReadFile();
+        }
+
+        /// <summary>
+        /// Stops watching and closes the file.
+        /// </summary>
+        public void Close()
+        {
+            watcher.Dispose();
+            sr.Close();
         }
 
     }

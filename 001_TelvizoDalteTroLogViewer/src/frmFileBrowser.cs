@@ -282,13 +282,14 @@ namespace Telvizo.DalteTro.LogViewer
             // Down Move
             if (findArgs.downMoveDirection)
             {
-                offset = newFileReader.Search(findArgs.find, !findArgs.matchCase); // ignore case
+                offset = newFileReader.Search(findArgs.find, !findArgs.matchCase, false, null, (BackgroundWorker)sender); // ignore case
             }
             else // Up Move
             {
                 // An upward search also passes the info of the first displayed line.
-                offset = newFileReader.Search(findArgs.find, !findArgs.matchCase, true, this.aRtb.GetLineInfo(0)); // ignore case and upmove
+                offset = newFileReader.Search(findArgs.find, !findArgs.matchCase, true, this.aRtb.GetLineInfo(0), (BackgroundWorker)sender); // ignore case and upmove
             }
+            newFileReader.Close();
 
             // -1 means not found, and a cancelled search finds nothing. The found flag set here is
             // read by the completed handler on the UI thread.
@@ -338,6 +339,8 @@ namespace Telvizo.DalteTro.LogViewer
 				{
 					components.Dispose();
 				}
+				if (fileReader != null)
+					fileReader.Close();
 			}
 			base.Dispose( disposing );
 		}

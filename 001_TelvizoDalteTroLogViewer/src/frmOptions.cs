@@ -604,9 +604,11 @@ namespace Telvizo.DalteTro.LogViewer
             // is the count itself.
             Properties.Settings.Default.RecentFileCount = cbRememberRecentOpenedFiles.FindStringExact(cbRememberRecentOpenedFiles.Text);
             Properties.Settings.Default.RecentTailCount = cbRememberRecentTailedFiles.FindStringExact(cbRememberRecentTailedFiles.Text);
-            // Throws if the box is empty. Digits-only input through MaxLength 6 otherwise keeps
-            // the conversion in range.
-            Properties.Settings.Default.TailBuffer = Convert.ToInt32(txtTailBuffer.Text);
+            // An empty box, or pasted text that is no number, keeps the buffer as it was.
+            // Digits-only input through MaxLength 6 otherwise keeps the conversion in range.
+            int tailBuffer;
+            if (int.TryParse(txtTailBuffer.Text, out tailBuffer))
+                Properties.Settings.Default.TailBuffer = tailBuffer;
 
             // Registration
             ApplyLicSettings();

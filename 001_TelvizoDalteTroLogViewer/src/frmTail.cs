@@ -216,6 +216,9 @@ namespace Telvizo.DalteTro.LogViewer
 				{
 					components.Dispose();
 				}
+				// The file is no longer watched once its window is gone.
+				if (tfileReader != null)
+					tfileReader.Close();
 			}
 			base.Dispose( disposing );
 		}
