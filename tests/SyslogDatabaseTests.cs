@@ -105,6 +105,12 @@ namespace Tests
 			Assert.Equal(3, Grid.Rows.Count);
 			Assert.Equal("3", Records);
 			Assert.True(F<ToolStrip>("tsFilter").Visible);
+			// The refresh left no connection open: this one is its user's only one.
+			using (OdbcConnection c = new OdbcConnection(szConn))
+			{
+				c.Open();
+				Assert.Equal(1, Convert.ToInt32(new OdbcCommand("SELECT COUNT(*) FROM information_schema.PROCESSLIST WHERE USER = 'syslog'", c).ExecuteScalar()));
+			}
 			Assert.Equal(new[] { "Notice", "local0", "hostD", "newest" }, new[] { Cell(0, "PriorityName"), Cell(0, "FacilityName"), Cell(0, "FromHost"), Cell(0, "Message") });
 			Assert.Equal(new[] { "Error", "daemon", "hostC", "third" }, new[] { Cell(1, "PriorityName"), Cell(1, "FacilityName"), Cell(1, "FromHost"), Cell(1, "Message") });
 			Assert.Equal(new[] { "Info", "user", "second" }, new[] { Cell(2, "PriorityName"), Cell(2, "FacilityName"), Cell(2, "Message") });

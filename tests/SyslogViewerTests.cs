@@ -227,6 +227,9 @@ namespace Tests
 			Assert.Equal(new[] { "45: *Mar  1 00:00:45: %SYS-5-CONFIG_I: Configured", "2024-01-15T10:00:00+01:00 myhost app: hello", "An application event log entry" },
 				new[] { Cell(0, "Message"), Cell(1, "Message"), Cell(2, "Message") });
 			Assert.Equal("mymachine", Cell(2, "Source"));
+			// A nil structured data that ends the message leaves an empty message.
+			Feed("10.0.0.1", "<165>1 2003-10-11T22:14:15.003Z host2 evntslog - ID47 -");
+			Assert.Equal(new[] { "host2", "" }, new[] { Cell(0, "Source"), Cell(0, "Message") });
 		}
 
 		[Fact]

@@ -571,7 +571,7 @@ namespace InterActiveSyslogViewer
 
 						myNewSyslogMessage.myDateTime = System.DateTime.Now; //initial Time in case we cant get the given time
 						myNewSyslogMessage.clBackColor = System.Drawing.Color.White;
-						myNewSyslogMessage.iSyslogCountNum = mySyslogReceiver.GetSyslogCountNum();
+						myNewSyslogMessage.iSyslogCountNum = iSyslogCountNum;
 						myNewSyslogMessage.iFacility = 16;
 						myNewSyslogMessage.iProirity = 5;
 						myNewSyslogMessage.szRealSource = "";
@@ -955,11 +955,11 @@ namespace InterActiveSyslogViewer
 		}
 		/// <summary>
 		/// Takes one space-delimited RFC 5424 header field off the front of szMessage. A "-" is the
-		/// nil value: it returns an empty field and drops the dash plus the character after it, so
-		/// that case needs at least two characters. Otherwise the field runs to the first space or
-		/// NUL: "host app - ID msg" gives "host" and leaves "app - ID msg". The character after the
-		/// field is read, so input must not end inside the field. A field ended by NUL returns
-		/// false, with the field and the rest still set.
+		/// nil value: it returns an empty field and drops the dash plus the character after it, if
+		/// any, so a "-" that ends the message leaves nothing. Otherwise the field runs to the first
+		/// space or NUL: "host app - ID msg" gives "host" and leaves "app - ID msg". The character
+		/// after the field is read, so input must not end inside the field. A field ended by NUL
+		/// returns false, with the field and the rest still set.
 		/// </summary>
 		private bool extractRFC5424Field(
 			string szMessage,
@@ -970,7 +970,7 @@ namespace InterActiveSyslogViewer
 			int i = 0;
 			if ( szMessage[0] == '-' )
 			{
-				szOut = szMessage.Remove(0,2);
+				szOut = szMessage.Remove(0, Math.Min(2, szMessage.Length));
 				szOutString = "";
 			}
 			else
@@ -1343,7 +1343,7 @@ namespace InterActiveSyslogViewer
 				mySyslogReceiver.SetEnableTcpListener(Properties.Settings.Default.nEnableTcpListener ==1);
 				mySyslogReceiver.StartSyslogListener();
 			}
-			else if (mySyslogReceiver !=null && !mySyslogReceiver.GetPaused())
+			else if (mySyslogReceiver !=null && mySyslogReceiver.GetPaused())
 			{
 				mySyslogReceiver.ResumeSyslogListener();
 			}
@@ -2170,8 +2170,8 @@ namespace InterActiveSyslogViewer
 			}
 		}
 		/// <summary>
-		/// Each refresh opens a new connection with a 10 s connect timeout and a 60 s command
-		/// timeout. A limit of 0 means all rows, and a limit of 0 or above 10000 asks first unless
+		/// Each refresh opens a new connection, closed again at its end, with a 10 s connect
+		/// timeout and a 60 s command timeout. A limit of 0 means all rows, and a limit of 0 or above 10000 asks first unless
 		/// that warning was switched off. Int32.Parse throws on an empty limit box, and the catch
 		/// reports it.
 		/// </summary>
@@ -2252,6 +2252,8 @@ namespace InterActiveSyslogViewer
 			}
 			finally
 			{ 
+				// The rows are in the DataSet, so the connection goes at once, opened or not.
+				myConn.Close();
 				this.Cursor = Cursors.Default;
 				lblRecord.Text = iRecords.ToString();
 			}
