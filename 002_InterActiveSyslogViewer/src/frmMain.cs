@@ -2171,9 +2171,9 @@ namespace InterActiveSyslogViewer
 		}
 		/// <summary>
 		/// Each refresh opens a new connection, closed again at its end, with a 10 s connect
-		/// timeout and a 60 s command timeout. A limit of 0 means all rows, and a limit of 0 or above 10000 asks first unless
-		/// that warning was switched off. Int32.Parse throws on an empty limit box, and the catch
-		/// reports it.
+		/// timeout and a 60 s command timeout. A limit of 0 means all rows, and a limit of 0 or
+		/// above 10000 asks first unless that warning was switched off. Int32.Parse throws on an
+		/// empty limit box, and the catch reports it.
 		/// </summary>
 		private void cmdRefreshDB_Click(object sender, System.EventArgs e)
 		{
