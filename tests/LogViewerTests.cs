@@ -329,6 +329,9 @@ namespace Tests
                 Assert.True(Ui.WaitFor(() => box.Lines[box.Lines.Length - 1] == "appended " + i));
             }
             Assert.Equal(50, box.Lines.Length);
+            // A file cut shorter in place is read again from its start.
+            Process.Start("sh", "-c \"echo 'rotated' > " + path + "\"").WaitForExit();
+            Assert.True(Ui.WaitFor(() => box.Lines[box.Lines.Length - 1] == "rotated"));
 
             main.ActiveMdiChild.Close();
             Assert.False(IsOpen(path));

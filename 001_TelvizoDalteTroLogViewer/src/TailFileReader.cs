@@ -175,6 +175,12 @@ namespace Telvizo.DalteTro.LogViewer
         public void OnChanged(object source, FileSystemEventArgs e)
         {
             // The reader continues where the last read stopped, so every new line is delivered.
+            // A file cut shorter in place (a rotation by truncation) is read again from its start.
+            if (fs.Position > fs.Length)
+            {
+                fs.Position = 0;
+                sr.DiscardBufferedData();
+            }
             ReadFile();
         }
 
