@@ -39,10 +39,10 @@ namespace Telvizo.DalteTro.LogViewer
 		private const int SB_TOP = 6;
 		private const int SB_BOTTOM = 7;
 		private const int SB_ENDSCROLL = 8;
-		private const uint SB_HORZ = 0;
-		private const uint SB_VERT = 1;
-		private const uint SB_CTL = 2;
-		private const uint SB_BOTH = 3;
+		private const int SB_HORZ = 0;
+		private const int SB_VERT = 1;
+		private const int SB_CTL = 2;
+		private const int SB_BOTH = 3;
 		private const int VK_PRIOR = 0x21;
 		private const int VK_NEXT = 0x22;
 		private const int VK_END = 0x23;
@@ -270,8 +270,8 @@ namespace Telvizo.DalteTro.LogViewer
 
 			set 
 			{
-				this.scrollVisibleVertical = (bool)value;
-				ShowScrollBar(this.Handle, 1, (bool)value);
+				this.scrollVisibleVertical = value;
+				ShowScrollBar(this.Handle, SB_VERT, value);
 			}
 		}
 
@@ -287,8 +287,8 @@ namespace Telvizo.DalteTro.LogViewer
 
 			set 
 			{
-				this.scrollVerticalMinimum = (int)value;
-				SetScrollRange(this.Handle, 1, this.scrollVerticalMinimum, this.scrollVerticalMaximum, true);
+				this.scrollVerticalMinimum = value;
+				SetScrollRange(this.Handle, SB_VERT, this.scrollVerticalMinimum, this.scrollVerticalMaximum, true);
 			}
 		}
 
@@ -304,8 +304,8 @@ namespace Telvizo.DalteTro.LogViewer
 
 			set 
 			{
-				this.scrollVerticalMaximum = (int)value;
-				SetScrollRange(this.Handle, 1, this.scrollVerticalMinimum, this.scrollVerticalMaximum, true);
+				this.scrollVerticalMaximum = value;
+				SetScrollRange(this.Handle, SB_VERT, this.scrollVerticalMinimum, this.scrollVerticalMaximum, true);
 			}
 		}
 
@@ -316,12 +316,12 @@ namespace Telvizo.DalteTro.LogViewer
 		{
 			get 
 			{
-				return GetScrollPos(this.Handle, 1);
+				return GetScrollPos(this.Handle, SB_VERT);
 			}
 
 			set 
 			{
-				SetScrollPos(this.Handle, 1, value, true);
+				SetScrollPos(this.Handle, SB_VERT, value, true);
 			}
 		}
 		/// <summary>
@@ -673,7 +673,7 @@ namespace Telvizo.DalteTro.LogViewer
 			int t; 
 			int i;
 			RichTextBoxFinds richTxtFind;
-			FontStyle boldItalics, fontItalics;
+			FontStyle fontBold, fontItalics;
 			//loop all highlight rule
 			foreach(HighlightingRule rule in frmOptions.currentHighlightingRules.ruleList) 
 			{
@@ -695,17 +695,17 @@ namespace Telvizo.DalteTro.LogViewer
 					this.ReadOnly = false;
 					this.SelectionColor = rule.ForegroundColor;
 					this.SelectionBackColor = rule.BackgroundColor;
-					boldItalics = FontStyle.Regular;
+					fontBold = FontStyle.Regular;
 					fontItalics = FontStyle.Regular;
 					if(rule.BoldFont) 
 					{
-						boldItalics = FontStyle.Bold;
+						fontBold = FontStyle.Bold;
 					}
 					if(rule.ItalicFont) 
 					{
 						fontItalics = FontStyle.Italic;
 					}
-					this.SelectionFont = new Font(this.Font, boldItalics|fontItalics);
+					this.SelectionFont = new Font(this.Font, fontBold|fontItalics);
 
 					i = this.SelectionStart+this.SelectionLength;
 					this.ReadOnly = true;
@@ -1026,7 +1026,7 @@ namespace Telvizo.DalteTro.LogViewer
 			}
 			set 
 			{
-				this.max_line_count = (int)value;
+				this.max_line_count = value;
 			}
 		}
 

@@ -71,7 +71,7 @@ namespace InterActiveSyslogViewer
 		/// Millisecond timestamp of the first message in the pending batch; 0 means no batch is
 		/// open.
 		/// </summary>
-		private long nLastUpdated = (long) 0;
+		private long nLastUpdated = 0;
 		private System.Windows.Forms.ContextMenuStrip ctxGridMenu;
 		private System.Windows.Forms.ToolStripSeparator toolStripMenuItem7;
 		private System.Windows.Forms.ToolStripMenuItem clearReadCheckedToolStripMenuItem;
@@ -657,7 +657,7 @@ namespace InterActiveSyslogViewer
 						// survives that repaint.
 						if (Properties.Settings.Default.nCycleRowColors == 1)
 						{
-							if ( (double)myNewSyslogMessage.iSyslogCountNum % 2 == 0 )
+							if ( myNewSyslogMessage.iSyslogCountNum % 2 == 0 )
 							{
 								myNewSyslogMessage.clBackColor = System.Drawing.SystemColors.ControlLight;
 							}
@@ -852,7 +852,7 @@ namespace InterActiveSyslogViewer
 						// Rows refused by the license check keep their LightYellow.
 						if ((System.Drawing.Color)DGSyslogView.Rows[ib].Cells["Color"].Value != System.Drawing.Color.LightYellow)
 						{
-							if (((double) ib % 2) == 0)
+							if ((ib % 2) == 0)
 							{
 								this.DGSyslogView.Rows[ib].DefaultCellStyle.BackColor = System.Drawing.SystemColors.ControlLight;
 							}
@@ -2407,7 +2407,7 @@ namespace InterActiveSyslogViewer
 				//let 's be fancy and show progress
 				if (pbData.Maximum >= 1000)
 				{
-					if ((iCurrentProgressValue % (int)(pbData.Maximum / 100)) == 0 &&
+					if ((iCurrentProgressValue % (pbData.Maximum / 100)) == 0 &&
 						pbData.Style == System.Windows.Forms.ProgressBarStyle.Continuous &&
 						iCurrentProgressValue < pbData.Maximum)
 					{
@@ -2421,7 +2421,7 @@ namespace InterActiveSyslogViewer
 				}
 				else if (pbData.Maximum >= 100)
 				{
-					if ((iCurrentProgressValue % (int)(pbData.Maximum / 10)) == 0 &&
+					if ((iCurrentProgressValue % (pbData.Maximum / 10)) == 0 &&
 						pbData.Style == System.Windows.Forms.ProgressBarStyle.Continuous &&
 						iCurrentProgressValue < pbData.Maximum)
 					{
