@@ -1085,7 +1085,7 @@ namespace InterActiveSyslogViewer
 			if ( szOut[0] == '.' )
 			{
 				szOut = szOut.Remove(0,1);
-				int MSEC = ParseInt32( szOut, out szOut );
+				ParseInt32( szOut, out szOut );
 			}
 			int iTZHour;
 			int iTZMin;
@@ -1097,7 +1097,6 @@ namespace InterActiveSyslogViewer
 			}
 			else if ( szOut[0] == '+' || szOut[0] == '-')
 			{
-				char wall_e = szOut[0];
 				szOut = szOut.Remove(0,1);
 				iTZHour = ParseInt32( szOut, out szOut );
 				if (iTZHour <0  || iTZHour > 23) { return false; }; //time invalid
@@ -1126,9 +1125,8 @@ namespace InterActiveSyslogViewer
 				// Month and day are range-checked only one at a time above, so the constructor
 				// rejects impossible dates such as February 30 by throwing
 				// ArgumentOutOfRangeException.
-				DateTime dtMyDateTime = 
+				dtDateTime = 
 					new System.DateTime( iYear, iMonth, iDay, iHour, iMin, iSec );
-				dtDateTime = dtMyDateTime;
 			}
 			return ret;
 		}
@@ -1252,8 +1250,7 @@ namespace InterActiveSyslogViewer
 								int second = 0;
 								if (Int32.TryParse(szMessage.Substring(iStart, (iEnd - iStart)), out second))
 								{
-									System.DateTime myTempDateTime = new System.DateTime(year, month, day, hour, minute, second);
-									myDateTime = myTempDateTime;
+									myDateTime = new System.DateTime(year, month, day, hour, minute, second);
 									
 									szOut = szMessage.Substring(iEnd+1);
 									bSuccess = true;
@@ -1308,11 +1305,9 @@ namespace InterActiveSyslogViewer
 				int iStart = szMessage.IndexOf("RealSource:\"");
 				int iEnd = szMessage.IndexOf('"',iStart + len);
 
-				string szValue = szMessage.Substring(iStart + len, iEnd - iStart - len);
-				szRealSource = szValue;
+				szRealSource = szMessage.Substring(iStart + len, iEnd - iStart - len);
 
-				string szNewMsg = szMessage.Substring(0,iStart) + szMessage.Substring(iEnd +1);
-				szOut = szNewMsg;
+				szOut = szMessage.Substring(0,iStart) + szMessage.Substring(iEnd +1);
 				return true;
 			}
 			else
@@ -1403,8 +1398,8 @@ namespace InterActiveSyslogViewer
 		{
 			try
 			{
-				frmAbout frmDTDHistory = new frmAbout();
-				frmDTDHistory.ShowDialog(this);
+				frmAbout myAboutForm = new frmAbout();
+				myAboutForm.ShowDialog(this);
 			}
 			catch (Exception exp)
 			{
@@ -1738,8 +1733,7 @@ namespace InterActiveSyslogViewer
 					try
 					{
 						System.IO.FileStream myfs = System.IO.File.Create(SFDiagEvents.FileName);
-						string szOut = "";
-						szOut = GetSelectionString(SFDiagEvents.FilterIndex, this.DGSyslogView.SelectedRows);
+						string szOut = GetSelectionString(SFDiagEvents.FilterIndex, this.DGSyslogView.SelectedRows);
 						SaveToExportFile(SFDiagEvents.EncodingType, szOut, myfs);
 						myfs.Close();
 					}
