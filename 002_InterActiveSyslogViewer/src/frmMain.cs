@@ -572,8 +572,8 @@ namespace InterActiveSyslogViewer
 						myNewSyslogMessage.myDateTime = System.DateTime.Now; //initial Time in case we cant get the given time
 						myNewSyslogMessage.clBackColor = System.Drawing.Color.White;
 						myNewSyslogMessage.iSyslogCountNum = iSyslogCountNum;
-						myNewSyslogMessage.iFacility = 16;
-						myNewSyslogMessage.iProirity = 5;
+						myNewSyslogMessage.iFacility = (int)SyslogFacilities.LOG_LOCAL0;
+						myNewSyslogMessage.iProirity = (int)SyslogPriorities.LOG_NOTICE;
 						myNewSyslogMessage.szRealSource = "";
 						myNewSyslogMessage.szSource = szSource;
 						myNewSyslogMessage.szFinalMessage = szMessage;
@@ -1163,8 +1163,8 @@ namespace InterActiveSyslogViewer
 			}
 			else
 			{
-				iFacility = 16;
-				iPriority = 5;
+				iFacility = (int)SyslogFacilities.LOG_LOCAL0;
+				iPriority = (int)SyslogPriorities.LOG_NOTICE;
 				szOut = szMessage;
 				return false;
 			}
@@ -2069,12 +2069,12 @@ namespace InterActiveSyslogViewer
 			}
 		}
 		/// <summary>
-		/// Typed input is limited to digits and backspace (8); an emptied box still reaches
+		/// Typed input is limited to digits and backspace; an emptied box still reaches
 		/// Int32.Parse in SaveFormSettingsStuff.
 		/// </summary>
 		private void txtPort_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			if (e.KeyChar != 8) // backspace
+			if (e.KeyChar != (char)Keys.Back)
 			{
 				int iTest;
 				if (!Int32.TryParse(e.KeyChar.ToString(),out iTest))
@@ -2274,7 +2274,7 @@ namespace InterActiveSyslogViewer
 
 		private void txtLimitRecords_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			if (e.KeyChar != 8) // backspace
+			if (e.KeyChar != (char)Keys.Back)
 			{
 				int iTest;
 				if (!Int32.TryParse(e.KeyChar.ToString(),out iTest))
