@@ -1018,12 +1018,12 @@ namespace InterActiveSyslogViewer
 		{
 			int len = 0;
 			int ret = 0;
-			int j;
-			foreach( char i in szIn )
+			int iDigit;
+			foreach( char next in szIn )
 			{
-				if ( Int32.TryParse(i.ToString(), out j) )
+				if ( Int32.TryParse(next.ToString(), out iDigit) )
 				{
-					ret = ret * 10 + j;
+					ret = ret * 10 + iDigit;
 					len++;
 				}
 				else
