@@ -23,7 +23,7 @@ namespace InterActiveSyslogViewer
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmMain));
-			System.Windows.Forms.DataGridViewCellStyle DGSyslogView_StyleForeColorRowHeaders = new System.Windows.Forms.DataGridViewCellStyle();
+			System.Windows.Forms.DataGridViewCellStyle DGDatabaseView_RowHeadersStyle = new System.Windows.Forms.DataGridViewCellStyle();
 			this.StatusBar = new System.Windows.Forms.StatusStrip();
 			this.lblStatus = new System.Windows.Forms.ToolStripStatusLabel();
 			this.lblSpace = new System.Windows.Forms.ToolStripStatusLabel();
@@ -907,13 +907,13 @@ namespace InterActiveSyslogViewer
 			this.DGDatabaseView.ContextMenuStrip = this.ctxGridMenu;
 			resources.ApplyResources(this.DGDatabaseView, "DGDatabaseView");
 			this.DGDatabaseView.Name = "DGDatabaseView";
-			DGSyslogView_StyleForeColorRowHeaders.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleRight;
-			DGSyslogView_StyleForeColorRowHeaders.BackColor = System.Drawing.SystemColors.Control;
-			DGSyslogView_StyleForeColorRowHeaders.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			DGSyslogView_StyleForeColorRowHeaders.ForeColor = System.Drawing.SystemColors.WindowText;
-			DGSyslogView_StyleForeColorRowHeaders.SelectionBackColor = System.Drawing.SystemColors.Highlight;
-			DGSyslogView_StyleForeColorRowHeaders.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
-			this.DGDatabaseView.RowHeadersDefaultCellStyle = DGSyslogView_StyleForeColorRowHeaders;
+			DGDatabaseView_RowHeadersStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleRight;
+			DGDatabaseView_RowHeadersStyle.BackColor = System.Drawing.SystemColors.Control;
+			DGDatabaseView_RowHeadersStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			DGDatabaseView_RowHeadersStyle.ForeColor = System.Drawing.SystemColors.WindowText;
+			DGDatabaseView_RowHeadersStyle.SelectionBackColor = System.Drawing.SystemColors.Highlight;
+			DGDatabaseView_RowHeadersStyle.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
+			this.DGDatabaseView.RowHeadersDefaultCellStyle = DGDatabaseView_RowHeadersStyle;
 			this.DGDatabaseView.RowHeadersWidthSizeMode = System.Windows.Forms.DataGridViewRowHeadersWidthSizeMode.AutoSizeToDisplayedHeaders;
 			this.DGDatabaseView.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
 			this.DGDatabaseView.ShowEditingIcon = false;
