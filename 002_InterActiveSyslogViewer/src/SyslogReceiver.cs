@@ -117,7 +117,6 @@ namespace InterActiveSyslogViewer
 		public bool GetRunning() { return bRunning; }
 		public bool GetPaused() { return bPaused; }
 		public bool GetThreadBusy() { return bBusy; }
-		public int GetSyslogCountNum() { return iSyslogCountNum; }
 		public int GetSyslogPort() { return nPort; }
 		public void SetSyslogPort(int nNewPort) { nPort = nNewPort; }
 		public void SetEnableUdpListener(bool bEnable) { bEnableUdp = bEnable; }
