@@ -4,6 +4,7 @@ using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Telvizo.DalteTro.LogViewer;
@@ -329,6 +330,12 @@ namespace Tests
                 Assert.True(Ui.WaitFor(() => box.Lines[box.Lines.Length - 1] == "appended " + i));
             }
             Assert.Equal(50, box.Lines.Length);
+            // Lines appended in quick succession arrive once, whole and in file order.
+            for (int i = 0; i < 200; i++)
+                File.AppendAllText(path, "event " + i.ToString("D3") + " from the service\n");
+            string[] fileLines = File.ReadAllLines(path);
+            Assert.True(Ui.WaitFor(() => box.Lines[box.Lines.Length - 1] == fileLines[fileLines.Length - 1]));
+            Assert.Equal(fileLines.Skip(fileLines.Length - 50), box.Lines);
             // A file cut shorter in place is read again from its start.
             Process.Start("sh", "-c \"echo 'rotated' > " + path + "\"").WaitForExit();
             Assert.True(Ui.WaitFor(() => box.Lines[box.Lines.Length - 1] == "rotated"));

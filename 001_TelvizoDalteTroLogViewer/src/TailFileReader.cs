@@ -61,10 +61,11 @@ namespace Telvizo.DalteTro.LogViewer
             this.fullfilename = filename;
 
             // ReadWrite sharing lets the writing process keep the file open and keep appending
-            // while this reader holds it.
+            // while this reader holds it. The file is read synchronously: an asynchronous read
+            // waits on the thread pool, which the watcher's handlers fill during a burst.
             fs = new FileStream(fullfilename, FileMode.Open, 
                 FileAccess.Read,
-                FileShare.ReadWrite, 1, true);
+                FileShare.ReadWrite, 1, false);
 
             // The size is checked only once, when the file is opened. Later growth never switches
             // this mode on.
@@ -100,11 +101,12 @@ namespace Telvizo.DalteTro.LogViewer
                 // reported.
                 watcher.NotifyFilter = NotifyFilters.Size;
                 // Changed is raised on a thread-pool thread, so pNewLine can run off the UI
+                // thread. Events are raised only after the first read, which runs on the caller's
                 // thread.
                 watcher.Changed += new FileSystemEventHandler(OnChanged);
-                watcher.EnableRaisingEvents = true;
 
                 this.InitTail();
+                watcher.EnableRaisingEvents = true;
             }
             catch (Exception)
             {
@@ -174,14 +176,19 @@ namespace Telvizo.DalteTro.LogViewer
         /// <param name="e">Event Arguments</param>
         public void OnChanged(object source, FileSystemEventArgs e)
         {
-            // The reader continues where the last read stopped, so every new line is delivered.
-            // A file cut shorter in place (a rotation by truncation) is read again from its start.
-            if (fs.Position > fs.Length)
+            // Each change may be raised on its own thread, so one reads at a time on the one
+            // reader. It continues where the last read stopped, so every new line is delivered
+            // once. A file cut shorter in place (a rotation by truncation) is read again from its
+            // start.
+            lock (sr)
             {
-                fs.Position = 0;
-                sr.DiscardBufferedData();
+                if (fs.Position > fs.Length)
+                {
+                    fs.Position = 0;
+                    sr.DiscardBufferedData();
+                }
+                ReadFile();
             }
-            ReadFile();
         }
 
         /// <summary>
